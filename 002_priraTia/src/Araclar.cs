@@ -175,7 +175,7 @@ namespace priraTia
                         Donus = Haneler100[bin] + Donus;
                         max = bin;
 
-                        if (i == tmp.Length && bin == 1 && sayi == 1)
+                        if (i == tmp.Length && i == 4 && sayi == 1)
                             return Donus;
                     }
 

@@ -123,7 +123,7 @@ namespace priraTia
 					throw new Exception();
 
 				int dcnt = 0;
-				int.TryParse(sizeinfo.Substring(17), out dcnt);
+				int.TryParse(sizeinfo.Substring(21), out dcnt);
 
 				if (dcnt <= 0)
 					throw new Exception();
