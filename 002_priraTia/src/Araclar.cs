@@ -380,7 +380,7 @@ namespace priraTia
                 return prm.MetinDeger;
             else if (prm.VeriTipi.IndexOf("Sayi") >= 0)
                 return prm.SayisalDeger;
-            else if (prm.VeriTipi.IndexOf("Tarih") >= 0 || prm.VeriTipi.IndexOf("Saaat") >= 0)
+            else if (prm.VeriTipi.IndexOf("Tarih") >= 0 || prm.VeriTipi.IndexOf("Saat") >= 0)
                 return prm.TarihSaatDeger;
 
             return Varsayilan;
@@ -403,7 +403,7 @@ namespace priraTia
                     return prm.MetinDeger;
                 else if (prm.VeriTipi.IndexOf("Sayi") >= 0)
                     return prm.SayisalDeger;
-                else if (prm.VeriTipi.IndexOf("Tarih") >= 0 || prm.VeriTipi.IndexOf("Saaat") >= 0)
+                else if (prm.VeriTipi.IndexOf("Tarih") >= 0 || prm.VeriTipi.IndexOf("Saat") >= 0)
                     return prm.TarihSaatDeger; 
             }
 

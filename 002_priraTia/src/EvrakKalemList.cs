@@ -55,12 +55,12 @@ namespace priraTia
 				if (r["ParaBirimi"] != DBNull.Value) a.ParaBirimi=(string)r["ParaBirimi"];
 				if (r["Kur"] != DBNull.Value) a.Kur=(double)r["Kur"];
 				if (r["DFiyat"] != DBNull.Value) a.DFiyat=(double)r["DFiyat"];
+				if (r["KDVYuzde"] != DBNull.Value) a.KDVYuzde=(double)r["KDVYuzde"];
+				if (r["KDVDahil"] != DBNull.Value) a.KDVDahil=(bool)r["KDVDahil"];
 				if ((r["IskontoYuzde"] != DBNull.Value) && (r["DIskontoTutar"] != DBNull.Value))
 				{
 					if ((double)r["IskontoYuzde"] != 0) a.IskontoYuzde=(double)r["IskontoYuzde"]; else a.DIskontoTutar=(double)r["DIskontoTutar"];
 				}
-				if (r["KDVYuzde"] != DBNull.Value) a.KDVYuzde=(double)r["KDVYuzde"];
-				if (r["KDVDahil"] != DBNull.Value) a.KDVDahil=(bool)r["KDVDahil"];
 				if (r["KDVYuzde"] != DBNull.Value) a.KDVYuzde=(double)r["KDVYuzde"];
 				if (r["KDVDahil"] != DBNull.Value) a.KDVDahil=(bool)r["KDVDahil"];
 				if (r["TevkifatKod"] != DBNull.Value) a.TevkifatKod=(int)r["TevkifatKod"];

@@ -3,9 +3,13 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
+using Information;
+using priraTia;
+using telneLor;
 using System;
 using System.ComponentModel;
 using System.Data;
+using System.Data.SqlClient;
 using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
@@ -54,6 +58,88 @@ namespace fennofenSubeYilSonu
 			// once the form is shown.
 			Load += new EventHandler(frmSubeYilSonu_Load);
 			InitializeComponent();
+			cbFirma.SelectedIndexChanged += new EventHandler(cbFirma_SelectedIndexChanged);
+			btnBasla.Click += new EventHandler(btnBasla_Click);
+		}
+
+		private void frmSubeYilSonu_Load(object sender, EventArgs e)
+		{
+			SqlConnection scn = new SqlConnection(AppInfo.ConnectionString);
+			scn.Open();
+			StokDepoList stokDepoList = new StokDepoList();
+			stokDepoList.Load(scn, null, "", "Firma, Kod");
+			scn.Close();
+			string firma = "";
+			foreach (StokDepo stokDepo in stokDepoList)
+			{
+				if (stokDepo.Firma != firma)
+				{
+					firma = stokDepo.Firma;
+					cbFirma.Properties.Items.Add(firma);
+				}
+			}
+			cbYil.SelectedIndex = 0;
+			dtHatalar = new DataTable();
+			dtHatalar.Columns.Add(RuntimeHelper.GetString(2344), typeof(int));
+			dtHatalar.Columns.Add(RuntimeHelper.GetString(2398), typeof(string));
+			dtHatalar.Columns.Add(RuntimeHelper.GetString(2466), typeof(string));
+			grdHatalar.DataSource = dtHatalar;
+		}
+
+		private void cbFirma_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			SqlConnection scn = new SqlConnection(AppInfo.ConnectionString);
+			scn.Open();
+			StokDepoList stokDepoList = new StokDepoList();
+			stokDepoList.Load(scn, null, "Firma='" + cbFirma.Text.Replace("'", "''") + "'", "Kod");
+			scn.Close();
+			cbSube.Properties.Items.Clear();
+			foreach (StokDepo stokDepo in stokDepoList)
+			{
+				cbSube.Properties.Items.Add(stokDepo.Kod);
+			}
+		}
+
+		private void btnBasla_Click(object sender, EventArgs e)
+		{
+			firmaKodu = cbFirma.Text;
+			yil = int.Parse(cbYil.Text.Substring(cbYil.Text.Length - 4));
+			yeniYil = yil + 1;
+			dtHatalar.Rows.Clear();
+			SqlConnection scn = new SqlConnection(AppInfo.ConnectionString);
+			scn.Open();
+			StokDepo stokDepo = new StokDepo(scn, null, firmaKodu, cbSube.Text);
+			SqlTransaction trn = scn.BeginTransaction();
+			StokDurumList stokDurumList = new StokDurumList();
+			HataEkle(stokDurumList.Load(scn, trn, "Firma='" + firmaKodu.Replace("'", "''") + "' and DepoID=" + stokDepo.ID, "StokID"));
+			foreach (StokDurum stokDurum in stokDurumList)
+			{
+				stokDurum.ToplamGiris = stokDurum.ToplamGiris - stokDurum.ToplamCikis;
+				stokDurum.ToplamCikis = 0;
+				stokDurum.GuncellemeZamani = new DateTime(yeniYil, 1, 1);
+				HataEkle(stokDurum.Save(scn, trn));
+			}
+			if (dtHatalar.Rows.Count > 0)
+			{
+				trn.Rollback();
+				MessageBox.Show("Devir yapılamadı.", Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+			}
+			else
+			{
+				trn.Commit();
+				DevirIslem.Sonuc = new ResultInfo(true, stokDurumList.Count.ToString());
+				MessageBox.Show(stokDurumList.Count + " kayıt devredildi.", Text);
+			}
+			scn.Close();
+		}
+
+		private void HataEkle(ResultInfo resultInfo)
+		{
+			if (!resultInfo.Success)
+			{
+				dtHatalar.Rows.Add(dtHatalar.Rows.Count + 1, "StokDurum", resultInfo.Info + " " + resultInfo.Error.Message);
+				DevirIslem.Sonuc = resultInfo;
+			}
 		}
 
 		[DebuggerStepThrough, DebuggerNonUserCode]

@@ -6,6 +6,9 @@ namespace Shared
 
         public static string DatabaseName;
 
+        // The SQL login, the counter's code and the stock picture folder, from the program's settings.
+        public static string UserName, Password, TezgahKod, StokResimYolu;
+
         /// <summary>
         /// Does nothing, so the fields keep whatever values they last held.
         /// </summary>
@@ -14,12 +17,13 @@ namespace Shared
         }
 
         /// <summary>
-        /// Starts both fields off non-null until something assigns them.
+        /// Starts the fields off non-null until something assigns them.
         /// </summary>
         static SharedStrings()
         {
             ServerName = "";
             DatabaseName = "";
+            UserName = Password = TezgahKod = StokResimYolu = "";
         }
     }
 }

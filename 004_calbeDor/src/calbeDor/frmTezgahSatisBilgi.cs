@@ -102,9 +102,14 @@ namespace calbeDor
         }
 
         /// <summary>
-        /// Runs only when the refresh succeeded. With the current Icerik.Guncelle this is always
-        /// the case.
+        /// Runs only when the refresh succeeded.
         /// </summary>
+        private void olustur()
+        {
+            this.gridKalem.DataSource = this.kalemTablo.Copy();
+            this.Yerlestir(this, EventArgs.Empty);
+        }
+
         public frmTezgahSatisBilgi()
         {
             this.InitializeComponent();
@@ -112,6 +117,9 @@ namespace calbeDor
             // The form holds the same DataTable instance as icerik, so KalemTabloTemizle also
             // empties Icerik.Kalem.
             this.kalemTablo = this.icerik.Kalem;
+            this.Load += this.frmTezgahSatisBilgi_Load;
+            this.tmrYenile.Tick += this.tmrYenile_Tick;
+            this.Resize += this.Yerlestir;
         }
 
         private void frmTezgahSatisBilgi_Load(object o, EventArgs t)
@@ -150,7 +158,7 @@ namespace calbeDor
             // num5 = round(17 * 1.17) = 20. num6 = round(264 * 0.95 / 5) = 50, which is the same
             // value as num8 below.
             int num5 = (int)Math.Round((double)this.pnlStokBilgi.Height * 1.17);
-            int num6 = (int)Math.Round((double)this.pnlStokBilgi.Width * 0.95 / 5.0);
+            int num6 = (int)Math.Round((double)num2 * 0.95 / 5.0);
             this.pnlGridKutu.Width = num6;
             this.pnlStokResim.Height = (int)Math.Round((double)num5 / 8.0);
             this.pnlGorselIsim.Height = (int)Math.Round((double)num5 / 3.0);
@@ -181,14 +189,14 @@ namespace calbeDor
             // 7) = 9, and 9 * 0.9 truncates to 8, so the picture stays square.
             this.pctStok.Height = (int)((num5 - (Math.Round((double)num5 / 8.0) + Math.Round((double)num5 / 8.0) + Math.Round((double)num5 / 3.0))) * 0.9);
             this.pctStok.Width = (int)((num5 - (Math.Round((double)num5 / 8.0) + Math.Round((double)num5 / 8.0) + Math.Round((double)num5 / 3.0))) * 0.9);
-            this.lblStokIsim.Text = this.icerik.CariKod;
+            this.lblStokIsim.Text = this.icerik.StokIsim;
             this.lblCariTip.Text = this.icerik.CariTip;
             this.lblCariUnvan.Text = this.icerik.CariUnvan;
-            this.lblCariKod.Text = this.icerik.Birim;
+            this.lblCariKod.Text = this.icerik.CariKod;
             // The fixed pad widths (27, 18, 26) line up price, quantity and total. PadLeft and
             // PadRight never shorten a longer value.
             this.lblMiktar.Text = (this.icerik.Fiyat.ToString() + "/").PadRight(27);
-            this.lblMiktar.Text = this.lblMiktar.Text + this.Formatla(this.icerik.Miktar).PadLeft(18);
+            this.lblMiktar.Text = this.lblMiktar.Text + (this.Formatla(this.icerik.Miktar) + " " + this.icerik.Birim).PadLeft(18);
             this.lblMiktar.Text = this.lblMiktar.Text + " " + this.Formatla(this.icerik.Tutar).PadLeft(26);
         }
 
@@ -464,12 +472,13 @@ namespace calbeDor
             BackColor = Color.FromArgb(252, 248, 227);
             ClientSize = new Size(528, 140);
             Controls.Add(pctStok);
+            Controls.Add(lblCariTip);
             Controls.Add(pnlOrtadaki);
             Controls.Add(lblMiktar);
             Controls.Add(lblCariUnvan);
-            Controls.Add(lblCariTip);
             Controls.Add(lblCariKod);
             Controls.Add(lblStokIsim);
+            Controls.Add(pnlSolUstKutu);
             ShowIcon = false;
             MaximizeBox = false;
             MinimizeBox = false;
