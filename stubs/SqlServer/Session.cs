@@ -64,7 +64,9 @@ namespace SqlServerStandIn {
 						if (h == null) return;
 						type = h[0];
 						status = h[1];
-						msg.Write(ReadExact((h[2] << 8 | h[3]) - 8));
+						byte[] body = ReadExact((h[2] << 8 | h[3]) - 8);
+						if (body == null) return;
+						msg.Write(body);
 					} while ((status & 1) == 0);
 					if ((status & 0x08) != 0) Reset();
 					try {
@@ -76,7 +78,7 @@ namespace SqlServerStandIn {
 					}
 					Flush();
 				}
-			} catch (IOException) {
+			} catch (Exception) { // the client went away
 			} finally {
 				Close();
 				client.Close();
@@ -202,7 +204,6 @@ namespace SqlServerStandIn {
 					outBuf.SetLength(0);
 				} catch (Exception e) {
 					Close();
-					SqliteConnection.ClearAllPools();
 					File.Delete(file);
 					throw new SqlError(50000, "creating database " + name + ": " + current + ": " + e.Message);
 				}
