@@ -24,6 +24,19 @@ namespace telneLor
         }
         private double m_dblMiktarEski;
         private double m_dblTutarEski;
+        // The old values for IslemLog.Kayit, as Load and Save leave them.
+        public string StokBirimEski
+        {
+            get { return m_strStokBirimEski; }
+        }
+        public double MiktarEski
+        {
+            get { return m_dblMiktarEski; }
+        }
+        public double TutarEski
+        {
+            get { return m_dblTutarEski; }
+        }
         //===========================================================
         //' 2.EKLENTI
         //===========================================================
