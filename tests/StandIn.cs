@@ -4,7 +4,6 @@ using System;
 using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
-using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -26,10 +25,7 @@ namespace Tests
 			string root = Path.GetDirectoryName(typeof(StandIn).Assembly.Location);
 			while (root != null && !File.Exists(Path.Combine(root, "Project.slnx"))) root = Path.GetDirectoryName(root);
 			if (root == null) throw new InvalidOperationException("no Project.slnx above " + typeof(StandIn).Assembly.Location);
-			string server = new[] { "Debug", "Release" }
-				.Select(c => Path.Combine(root, "stubs", "SqlServer", "bin", c, "net10.0", "SqlServer.dll"))
-				.Where(File.Exists).OrderByDescending(File.GetLastWriteTimeUtc).FirstOrDefault();
-			if (server == null) throw new FileNotFoundException("the stand-in is not built: dotnet build stubs/SqlServer");
+			string server = Path.Combine(root, "stubs", "SqlServer", "bin", "Debug", "net10.0", "SqlServer.dll");
 
 			folder = Path.Combine(Path.GetTempPath(), "standin-" + Guid.NewGuid().ToString("N"));
 			var free = new TcpListener(IPAddress.Loopback, 0);
@@ -37,13 +33,10 @@ namespace Tests
 			Port = ((IPEndPoint)free.LocalEndpoint).Port;
 			free.Stop();
 
-			var args = new StringBuilder(Quote(server) + " " + Port + " " + Quote(folder));
-			foreach (string db in new[] { "telneLor=001_telneLor/telneLor.sql", "priraTia=002_priraTia/priraTia.sql" })
-			{
-				string file = Path.Combine(root, db.Substring(db.IndexOf('=') + 1));
-				args.Append(" " + (File.Exists(file) ? Quote(db.Substring(0, db.IndexOf('=') + 1) + file) : db.Substring(0, db.IndexOf('='))));
-			}
-			var psi = new ProcessStartInfo("dotnet", args.ToString())
+			string args = Quote(server) + " " + Port + " " + Quote(folder)
+				+ " " + Quote("telneLor=" + Path.Combine(root, "001_telneLor", "telneLor.sql"))
+				+ " " + Quote("priraTia=" + Path.Combine(root, "002_priraTia", "priraTia.sql"));
+			var psi = new ProcessStartInfo("dotnet", args)
 			{
 				UseShellExecute = false,
 				RedirectStandardOutput = true,

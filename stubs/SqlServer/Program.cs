@@ -1,5 +1,5 @@
 // Stand-in for SQL Server: a small TDS server for Mono's System.Data.SqlClient that runs the
-// SQL on SQLite (one file per database). See ../../README.md and ../../../shared/TDS.md.
+// SQL on SQLite (one file per database). See the README.
 using System;
 using System.Collections.Generic;
 using System.Linq;

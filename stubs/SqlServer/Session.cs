@@ -211,7 +211,6 @@ namespace SqlServerStandIn {
 		}
 
 		void Batch(string text, Dictionary<string, object> prms, bool rpc) {
-			if (Environment.GetEnvironmentVariable("STANDIN_TRACE") != null) Console.Error.WriteLine((rpc ? "RPC " : "SQL ") + text + (prms == null ? "" : " [" + string.Join(",", prms.Select(kv => kv.Key + "=" + kv.Value)) + "]"));
 			bool failed = false, wasBrowse = browse, wasFmtOnly = fmtOnly;
 			try {
 				foreach (string st in Sql.Split(text)) Statement(st, prms, rpc);
