@@ -602,14 +602,7 @@ namespace Tests
 		[Fact]
 		public void KIOSKTanimList_LoadIndexOfIndexer()
 		{
-			SqlTransaction trn = scn.BeginTransaction();
-			KIOSKTanim k1 = new KIOSKTanim(1, "K1");
-			k1.Isim = "Giris";
-			Ok(k1.Save(scn, trn));
-			k1.Data = "{\"ekran\":1}";
-			Ok(k1.Save(scn, trn));
-			Ok(new KIOSKTanim(2, "K2").Save(scn, trn));
-			trn.Commit();
+			Sql(null, "insert into KIOSKTanim (ID, Kod, Isim, Data) values (1, 'K1', 'Giris', '{\"ekran\":1}'); insert into KIOSKTanim (ID, Kod) values (2, 'K2');");
 			KIOSKTanimList liste = new KIOSKTanimList();
 			Ok(liste.Load(scn, null, "", "Kod desc"), "2");
 			Assert.Equal(1, liste.IndexOf("K1"));

@@ -474,8 +474,9 @@ namespace Tests
 			TelneLorDb.Ok(y.Save(scn, trn), "DB.SqlUpdate");
 			TelneLorDb.Ok(new Tanim(firma, "A").Save(scn, trn), "DB.SqlInsert");
 			TanimList l = new TanimList();
-			TelneLorDb.Ok(l.Load(scn, trn, "Firma='" + firma + "'", "Kod desc"), "2");
+			Assert.True(l.Load(scn, trn, "", "Firma desc, Kod desc").Success);
 			Assert.Equal("B", l[0].Kod);
+			Assert.Equal("A", l[1].Kod);
 			Assert.Equal("<x/>", l[firma, "B"].Data);
 			TelneLorDb.Ok(new Tanim(firma, "A").Delete(scn, trn), "1");
 		}
@@ -540,7 +541,7 @@ namespace Tests
 				dy.IskontoTip = IskontoTipi.Tutar;
 				TelneLorDb.Ok(dy.Save(scn, trn), "DB.SqlUpdate");
 				IskontoDetayList dl = new IskontoDetayList();
-				dl.Load(scn, trn, "IskontoID=" + ty.ID, "");
+				dl.Load(scn, trn, "", "");
 				Assert.Equal(IskontoTipi.Tutar, dl[ty.ID, "", 9].IskontoTip);
 				TelneLorDb.Ok(dy.Delete(scn, trn), "1");
 
@@ -550,7 +551,7 @@ namespace Tests
 				Assert.True(new IskontoKapsam(scn, trn, ty.ID, 1, 3).Dahil);
 				Assert.False(new IskontoKapsam(scn, trn, ty.ID, 2, 3).Dahil);
 				IskontoKapsamList kl = new IskontoKapsamList();
-				kl.Load(scn, trn, "IskontoID=" + ty.ID, "");
+				kl.Load(scn, trn, "", "");
 				Assert.NotNull(kl[ty.ID, 1, 3]);
 				TelneLorDb.Ok(k.Delete(scn, trn), "1");
 
@@ -562,7 +563,7 @@ namespace Tests
 				by.KartYazi = "Yaz";
 				TelneLorDb.Ok(by.Save(scn, trn), "DB.SqlUpdate");
 				IskontoBarkodList bl = new IskontoBarkodList();
-				bl.Load(scn, trn, "IskontoID=" + ty.ID, "");
+				bl.Load(scn, trn, "", "");
 				Assert.Equal("Yaz", bl["KART1"].KartYazi);
 				TelneLorDb.Ok(by.Delete(scn, trn), "1");
 				TelneLorDb.Ok(ty.Delete(scn, trn), "1");

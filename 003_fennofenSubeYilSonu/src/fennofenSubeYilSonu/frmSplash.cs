@@ -107,8 +107,13 @@ namespace fennofenSubeYilSonu
 			// Shown modeless: Başla is the form's CancelButton, which would end a dialog.
 			Hide();
 			frmSubeYilSonu frm = new frmSubeYilSonu();
-			frm.FormClosed += (s, a) => Close();
+			frm.FormClosed += new FormClosedEventHandler(frm_FormClosed);
 			frm.Show();
+		}
+
+		private void frm_FormClosed(object sender, FormClosedEventArgs e)
+		{
+			Close();
 		}
 
 		[DebuggerNonUserCode]

@@ -26,6 +26,8 @@ namespace fennofenSubeYilSonu
 
 		private DataTable dtHatalar;
 
+		private StokDepoList stokDepoList;
+
 		private IContainer components;
 
 		private ComboBoxEdit cbYil;
@@ -66,7 +68,7 @@ namespace fennofenSubeYilSonu
 		{
 			SqlConnection scn = new SqlConnection(AppInfo.ConnectionString);
 			scn.Open();
-			StokDepoList stokDepoList = new StokDepoList();
+			stokDepoList = new StokDepoList();
 			stokDepoList.Load(scn, null, "", "Firma, Kod");
 			scn.Close();
 			string firma = "";
@@ -88,15 +90,13 @@ namespace fennofenSubeYilSonu
 
 		private void cbFirma_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			SqlConnection scn = new SqlConnection(AppInfo.ConnectionString);
-			scn.Open();
-			StokDepoList stokDepoList = new StokDepoList();
-			stokDepoList.Load(scn, null, "Firma='" + cbFirma.Text.Replace("'", "''") + "'", "Kod");
-			scn.Close();
 			cbSube.Properties.Items.Clear();
 			foreach (StokDepo stokDepo in stokDepoList)
 			{
-				cbSube.Properties.Items.Add(stokDepo.Kod);
+				if (stokDepo.Firma == cbFirma.Text)
+				{
+					cbSube.Properties.Items.Add(stokDepo.Kod);
+				}
 			}
 		}
 
@@ -111,9 +111,15 @@ namespace fennofenSubeYilSonu
 			StokDepo stokDepo = new StokDepo(scn, null, firmaKodu, cbSube.Text);
 			SqlTransaction trn = scn.BeginTransaction();
 			StokDurumList stokDurumList = new StokDurumList();
-			HataEkle(stokDurumList.Load(scn, trn, "Firma='" + firmaKodu.Replace("'", "''") + "' and DepoID=" + stokDepo.ID, "StokID"));
+			HataEkle(stokDurumList.Load(scn, trn, "", "StokID"));
+			int devredilen = 0;
 			foreach (StokDurum stokDurum in stokDurumList)
 			{
+				if (stokDurum.Firma != firmaKodu || stokDurum.DepoID != stokDepo.ID)
+				{
+					continue;
+				}
+				devredilen++;
 				stokDurum.ToplamGiris = stokDurum.ToplamGiris - stokDurum.ToplamCikis;
 				stokDurum.ToplamCikis = 0;
 				stokDurum.GuncellemeZamani = new DateTime(yeniYil, 1, 1);
@@ -127,8 +133,8 @@ namespace fennofenSubeYilSonu
 			else
 			{
 				trn.Commit();
-				DevirIslem.Sonuc = new ResultInfo(true, stokDurumList.Count.ToString());
-				MessageBox.Show(stokDurumList.Count + " kayıt devredildi.", Text);
+				DevirIslem.Sonuc = new ResultInfo(true, devredilen.ToString());
+				MessageBox.Show(devredilen + " kayıt devredildi.", Text);
 			}
 			scn.Close();
 		}
