@@ -339,7 +339,7 @@ namespace Tests
 	/// <summary>Settings, users, links, object data, reports, designs, rates, discounts and kiosks.</summary>
 	public class PriraTiaDbTabloTests : PriraTiaDbBase
 	{
-		// Issue 3: insert, find, update, list with where and order, delete, in a transaction that commits and one that rolls back.
+		// Parametre: insert, find, update, list with where and order, delete, in a transaction that commits and one that rolls back.
 		[Fact]
 		public void Parametre_SaveLoadUpdateListDelete_CommitAndRollback()
 		{

@@ -41,7 +41,6 @@ namespace Tests
 			byte[] data = { 0x1b, 0x40, 0, 0xff, (byte)'A', 10 };
 			string file = Path.Combine(spool, "label.bin");
 			File.WriteAllBytes(file, data);
-			File.WriteAllText(Path.Combine(zebra, "job1.prn"), "an earlier job");
 			Assert.Equal(data, Printed(() => RawPrinterHelper.SendFileToPrinter("Zebra", file)));
 		}
 

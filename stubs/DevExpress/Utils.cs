@@ -10,7 +10,7 @@ namespace DevExpress.Utils
 
     public enum WordWrap { Default, NoWrap, Wrap }
 
-    public enum FormatType { None, Numeric, DateTime, Custom }
+    public enum FormatType { None, Numeric }
 
     public class FormatInfo
     {
@@ -51,11 +51,10 @@ namespace DevExpress.Utils
         }
     }
 
-    /// <summary>Colors, font and text options; the owner applies them through Changed.</summary>
+    /// <summary>Colors and text options; the owner applies them through Changed.</summary>
     public class AppearanceObject
     {
         private Color backColor, foreColor;
-        private Font font;
         internal Action Changed;
 
         public AppearanceObject()
@@ -66,8 +65,6 @@ namespace DevExpress.Utils
         public Color BackColor { get { return backColor; } set { backColor = value; Changed?.Invoke(); } }
 
         public Color ForeColor { get { return foreColor; } set { foreColor = value; Changed?.Invoke(); } }
-
-        public Font Font { get { return font; } set { font = value; Changed?.Invoke(); } }
 
         public AppearanceOptions Options { get; } = new AppearanceOptions();
 

@@ -26,7 +26,7 @@ namespace DevExpress.XtraEditors
 
     public enum LabelAutoSizeMode { Default, None, Horizontal, Vertical }
 
-    /// <summary>A Label whose Appearance sets its colors, font and alignment; Vertical grows its height to the wrapped text.</summary>
+    /// <summary>A Label whose Appearance sets its colors and alignment; Vertical grows its height to the wrapped text.</summary>
     public class LabelControl : Label
     {
         private LabelAutoSizeMode autoSizeMode;
@@ -37,7 +37,6 @@ namespace DevExpress.XtraEditors
             {
                 if (!Appearance.BackColor.IsEmpty) BackColor = Appearance.BackColor;
                 if (!Appearance.ForeColor.IsEmpty) ForeColor = Appearance.ForeColor;
-                if (Appearance.Font != null) Font = Appearance.Font;
                 if (Appearance.TextOptions.HAlignment != HorzAlignment.Default || Appearance.TextOptions.VAlignment != VertAlignment.Default)
                     TextAlign = Appearance.TextOptions.ToContentAlignment();
             };
@@ -131,7 +130,7 @@ namespace DevExpress.XtraEditors.Repository
 
 namespace DevExpress.XtraEditors.Controls
 {
-    public enum ImageAlignment { Default, TopLeft, MiddleCenter }
+    public enum ImageAlignment { Default }
 
     /// <summary>The owner ComboBox's items.</summary>
     public class ComboBoxItemCollection
