@@ -7,29 +7,35 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net.Sockets;
-using System.Numerics;
 using System.Text;
 using System.Text.RegularExpressions;
 using Microsoft.Data.Sqlite;
 using SQLitePCL;
 
-namespace SqlServerStandIn {
-	sealed class SqlError : Exception {
+namespace SqlServerStandIn
+{
+	sealed class SqlError : Exception
+	{
 		public readonly int Number;
-		public SqlError(int number, string message) : base(message) { Number = number; }
+
+		public SqlError(int number, string message) : base(message)
+		{
+			Number = number;
+		}
 	}
 
 	// A result column: its name, where it comes from, and the TDS type it is sent as.
-	sealed class Col {
+	sealed class Col
+	{
 		public string Name, Decl, Table, Base;
 		public byte Type;
 		public int Size; // bytes for fixed types, characters or bytes for strings and binary, -1 = max
-		public byte Prec, Scale;
-		public bool Ident, Key, Hidden;
+		public bool Ident, Key;
 	}
 
-	sealed class Session {
-		const byte INTN = 0x26, BITN = 0x68, FLTN = 0x6D, MONEYN = 0x6E, DATETIMN = 0x6F, DECIMALN = 0x6A, NVARCHAR = 0xE7, VARBINARY = 0xA5;
+	sealed class Session
+	{
+		const byte INTN = 0x26, BITN = 0x68, FLTN = 0x6D, DATETIMN = 0x6F, NVARCHAR = 0xE7, VARBINARY = 0xA5;
 		const byte DONE = 0xFD, DONEPROC = 0xFE, DONEINPROC = 0xFF;
 		static readonly byte[] Collation = { 0x09, 0x04, 0xD0, 0x00, 0x34 }; // SQL_Latin1_General_CP1_CI_AS
 		static readonly DateTime Base1900 = new DateTime(1900, 1, 1);
@@ -48,18 +54,23 @@ namespace SqlServerStandIn {
 		int lastDone = -1; // where the last DONE's status is, to clear its "more" bit at the end of a batch
 		readonly Dictionary<string, List<string>> keys = new Dictionary<string, List<string>>(StringComparer.OrdinalIgnoreCase);
 
-		public Session(TcpClient c) {
+		public Session(TcpClient c)
+		{
 			client = c;
 			w = new BinaryWriter(outBuf);
 		}
 
-		public void Run() {
-			try {
+		public void Run()
+		{
+			try
+			{
 				net = client.GetStream();
-				while (true) {
+				while (true)
+				{
 					byte type = 0, status = 0;
-					var msg = new MemoryStream();
-					do {
+					MemoryStream msg = new MemoryStream();
+					do
+					{
 						byte[] h = ReadExact(8);
 						if (h == null) return;
 						type = h[0];
@@ -69,30 +80,41 @@ namespace SqlServerStandIn {
 						msg.Write(body);
 					} while ((status & 1) == 0);
 					if ((status & 0x08) != 0) Reset();
-					try {
+					try
+					{
 						Handle(type, msg.ToArray());
-					} catch (Exception e) {
+					}
+					catch (Exception e)
+					{
 						outBuf.SetLength(0);
 						Error(50000, e.Message);
 						Done(DONE, 2, 0, 0);
 					}
 					Flush();
 				}
-			} catch (Exception) { // the client went away
-			} finally {
+			}
+			catch (Exception)
+			{
+				// the client went away
+			}
+			finally
+			{
 				Close();
 				client.Close();
 			}
 		}
 
-		public void Close() {
+		public void Close()
+		{
 			conn?.Dispose();
 			conn = null;
 		}
 
-		byte[] ReadExact(int n) {
+		byte[] ReadExact(int n)
+		{
 			byte[] b = new byte[n];
-			for (int got = 0; got < n;) {
+			for (int got = 0; got < n;)
+			{
 				int r = net.Read(b, got, n - got);
 				if (r <= 0) return null;
 				got += r;
@@ -100,12 +122,14 @@ namespace SqlServerStandIn {
 			return b;
 		}
 
-		void Flush() {
+		void Flush()
+		{
 			byte[] all = outBuf.ToArray();
 			outBuf.SetLength(0);
 			lastDone = -1;
 			int pos = 0;
-			do {
+			do
+			{
 				int n = Math.Min(packetSize - 8, all.Length - pos);
 				bool last = pos + n >= all.Length;
 				net.Write(new byte[] { 4, (byte)(last ? 1 : 0), (byte)((n + 8) >> 8), (byte)(n + 8), 0, 0, ++packetId, 0 });
@@ -115,13 +139,16 @@ namespace SqlServerStandIn {
 		}
 
 		// The pooled connection's reset: roll back what is open and forget the SET options.
-		void Reset() {
+		void Reset()
+		{
 			if (db != null && raw.sqlite3_get_autocommit(db) == 0) raw.sqlite3_exec(db, "ROLLBACK");
 			browse = fmtOnly = false;
 		}
 
-		void Handle(byte type, byte[] m) {
-			switch (type) {
+		void Handle(byte type, byte[] m)
+		{
+			switch (type)
+			{
 				case 0x12: PreLogin(); break;
 				case 0x10: Login(m); break;
 				case 0x01: Batch(Encoding.Unicode.GetString(m, Headers(m), m.Length - Headers(m)), null, false); break;
@@ -131,14 +158,19 @@ namespace SqlServerStandIn {
 			}
 		}
 
-		static int Headers(byte[] m) => BitConverter.ToInt32(m, 0); // ALL_HEADERS total length
+		static int Headers(byte[] m)
+		{
+			return BitConverter.ToInt32(m, 0); // ALL_HEADERS total length
+		}
 
-		void PreLogin() {
+		void PreLogin()
+		{
 			// VERSION, ENCRYPTION = 2 (not supported, so no TLS follows), INSTOPT, MARS = 0
 			byte[] tokens = { 0, 1, 2, 4 };
 			byte[][] data = { new byte[] { 16, 0, 0x07, 0xD0, 0, 0 }, new byte[] { 2 }, new byte[] { 0 }, new byte[] { 0 } };
 			int off = tokens.Length * 5 + 1;
-			for (int i = 0; i < tokens.Length; i++) {
+			for (int i = 0; i < tokens.Length; i++)
+			{
 				w.Write(new byte[] { tokens[i], (byte)(off >> 8), (byte)off, 0, (byte)data[i].Length });
 				off += data[i].Length;
 			}
@@ -146,13 +178,16 @@ namespace SqlServerStandIn {
 			foreach (byte[] d in data) w.Write(d);
 		}
 
-		void Login(byte[] m) {
+		void Login(byte[] m)
+		{
 			int size = BitConverter.ToInt32(m, 8);
 			string name = Encoding.Unicode.GetString(m, BitConverter.ToUInt16(m, 68), BitConverter.ToUInt16(m, 70) * 2);
-			if (name == "") name = "master";
-			try {
+			try
+			{
 				Use(name);
-			} catch (Exception e) {
+			}
+			catch (Exception e)
+			{
 				Error(4060, e.Message);
 				Done(DONE, 2, 0, 0);
 				return;
@@ -177,9 +212,11 @@ namespace SqlServerStandIn {
 		}
 
 		// Opens the database's SQLite file; a new file gets the .sql files given for its name.
-		public void Use(string name) {
+		public void Use(string name)
+		{
 			string file = Path.Combine(Program.Folder, name + ".db");
-			lock (Program.CreateLock) {
+			lock (Program.CreateLock)
+			{
 				bool fresh = !File.Exists(file);
 				conn = new SqliteConnection("Data Source=" + file + ";Pooling=False");
 				conn.Open();
@@ -187,22 +224,26 @@ namespace SqlServerStandIn {
 				raw.sqlite3_busy_timeout(db, 30000);
 				conn.CreateFunction("identity_set", (long v) => LastIdentity = v);
 				conn.CreateFunction("last_identity", () => LastIdentity == 0 ? (object)null : LastIdentity);
-				conn.CreateFunction("getdate", () => Sql.Date(DateTime.Now));
 				conn.CreateFunction("datediff", (string unit, string a, string b) => Sql.DateDiff(unit, a, b));
 				if (!fresh) return;
 				string current = "";
-				try {
+				try
+				{
 					Exec("PRAGMA journal_mode=WAL");
 					Exec("CREATE TABLE _identity(tbl TEXT PRIMARY KEY COLLATE NOCASE, val INTEGER)");
-					foreach (string f in Program.Scripts.TryGetValue(name, out string[] files) ? files : new string[0]) {
+					foreach (string f in Program.Scripts.TryGetValue(name, out string[] files) ? files : new string[0])
+					{
 						current = f;
-						foreach (string st in Sql.Split(File.ReadAllText(f))) {
+						foreach (string st in Sql.Split(File.ReadAllText(f)))
+						{
 							current = f + ": " + st;
 							Statement(st, null, false);
 						}
 					}
 					outBuf.SetLength(0);
-				} catch (Exception e) {
+				}
+				catch (Exception e)
+				{
 					Close();
 					File.Delete(file);
 					throw new SqlError(50000, "creating database " + name + ": " + current + ": " + e.Message);
@@ -210,68 +251,71 @@ namespace SqlServerStandIn {
 			}
 		}
 
-		void Batch(string text, Dictionary<string, object> prms, bool rpc) {
+		void Batch(string text, Dictionary<string, object> prms, bool rpc)
+		{
 			bool failed = false, wasBrowse = browse, wasFmtOnly = fmtOnly;
-			try {
+			try
+			{
 				foreach (string st in Sql.Split(text)) Statement(st, prms, rpc);
-			} catch (Exception e) {
+			}
+			catch (Exception e)
+			{
 				Error(e is SqlError se ? se.Number : 50000, e.Message);
 				failed = true;
 			}
-			if (rpc) {
+			if (rpc)
+			{
 				browse = wasBrowse; // SET options inside sp_executesql end with it
 				fmtOnly = wasFmtOnly;
 				w.Write((byte)0x79); // RETURNSTATUS
 				w.Write(failed ? 1 : 0);
 				Done(DONEPROC, (ushort)(failed ? 2 : 0), 0, 0);
-			} else if (failed || lastDone < 0) {
+			}
+			else if (failed || lastDone < 0)
+			{
 				Done(DONE, (ushort)(failed ? 2 : 0), 0, 0);
-			} else {
+			}
+			else
+			{
 				outBuf.GetBuffer()[lastDone] &= 0xFE;
 			}
 		}
 
-		void Statement(string st, Dictionary<string, object> prms, bool rpc) {
+		void Statement(string st, Dictionary<string, object> prms, bool rpc)
+		{
 			Match set = Regex.Match(st, @"^SET\s+(\w+)\s*(\w*)", RegexOptions.IgnoreCase);
-			if (set.Success) {
+			if (set.Success)
+			{
 				bool on = set.Groups[2].Value.Equals("ON", StringComparison.OrdinalIgnoreCase);
 				string opt = set.Groups[1].Value.ToUpperInvariant();
 				if (opt == "FMTONLY") fmtOnly = on;
 				if (opt == "NO_BROWSETABLE") browse = on;
 				return;
 			}
-			Match tran = Regex.Match(st, @"^(IF\s+@@TRANCOUNT\s*>\s*0\s+)?(BEGIN\s+TRAN|COMMIT|ROLLBACK)", RegexOptions.IgnoreCase);
-			if (tran.Success) {
-				TranOp(char.ToUpperInvariant(tran.Groups[2].Value[0]));
-				return;
-			}
-			var extra = new List<string>();
+			List<string> extra = new List<string>();
 			string sql = Sql.Translate(st, extra);
 			List<Col> cols = Query(sql, prms, out List<object[]> rows);
 			foreach (string x in extra) Exec(x);
 			byte token = rpc ? DONEINPROC : DONE;
-			if (cols == null) {
+			if (cols == null)
+			{
 				string verb = Regex.Match(sql, @"^\w+").Value.ToUpperInvariant();
 				ushort cmd = (ushort)(verb == "INSERT" ? 0xC3 : verb == "DELETE" ? 0xC4 : verb == "UPDATE" ? 0xC5 : 0);
 				Done(token, (ushort)(cmd != 0 ? 0x11 : 0x01), cmd, cmd != 0 ? raw.sqlite3_changes(db) : 0);
 				return;
 			}
-			if (browse) {
-				// Browse mode: key columns of the base table that the select lacks come back hidden.
-				string table = cols.Select(c => c.Table).FirstOrDefault(t => t != null);
-				List<string> missing = table == null ? new List<string>() : Keys(table).Where(k => !cols.Any(c => k.Equals(c.Base, StringComparison.OrdinalIgnoreCase))).ToList();
-				if (missing.Count > 0) {
-					sql = Regex.Replace(sql, @"^\s*select\s+(.*?)\s+from\s", mt => "select " + mt.Groups[1].Value + string.Concat(missing.Select(k => ", [" + k + "]")) + " from ", RegexOptions.IgnoreCase | RegexOptions.Singleline);
-					cols = Query(sql, prms, out rows);
-					for (int i = cols.Count - missing.Count; i < cols.Count; i++) cols[i].Hidden = true;
-				}
+			if (browse)
+			{
+				// Browse mode: the key columns of the base table, for SqlCommandBuilder.
 				foreach (Col c in cols) c.Key = c.Table != null && Keys(c.Table).Any(k => k.Equals(c.Base, StringComparison.OrdinalIgnoreCase));
 			}
 			for (int i = 0; i < cols.Count; i++) Describe(cols[i], rows, i);
 			ColMetadata(cols);
 			if (browse) BrowseInfo(cols);
-			if (!fmtOnly) {
-				foreach (object[] row in rows) {
+			if (!fmtOnly)
+			{
+				foreach (object[] row in rows)
+				{
 					w.Write((byte)0xD1);
 					for (int i = 0; i < cols.Count; i++) Value(cols[i], row[i]);
 				}
@@ -279,25 +323,31 @@ namespace SqlServerStandIn {
 			Done(token, 0x11, 0xC1, fmtOnly ? 0 : rows.Count);
 		}
 
-		void Exec(string sql) {
+		void Exec(string sql)
+		{
 			Query(sql, null, out _);
 		}
 
 		// Runs one statement on SQLite. Returns its columns (null when it has none) and rows.
-		List<Col> Query(string sql, Dictionary<string, object> prms, out List<object[]> rows) {
+		List<Col> Query(string sql, Dictionary<string, object> prms, out List<object[]> rows)
+		{
 			rows = new List<object[]>();
 			if (raw.sqlite3_prepare_v2(db, sql, out sqlite3_stmt stmt, out string _) != raw.SQLITE_OK) throw Fail();
 			if (stmt == null || stmt.IsInvalid) return null;
-			try {
-				for (int i = 1; i <= raw.sqlite3_bind_parameter_count(stmt); i++) {
+			try
+			{
+				for (int i = 1; i <= raw.sqlite3_bind_parameter_count(stmt); i++)
+				{
 					object v = null;
 					prms?.TryGetValue(raw.sqlite3_bind_parameter_name(stmt, i).utf8_to_string() ?? "", out v);
 					Bind(stmt, i, v);
 				}
 				int n = raw.sqlite3_column_count(stmt);
 				List<Col> cols = n == 0 ? null : new List<Col>();
-				for (int i = 0; i < n; i++) {
-					cols.Add(new Col {
+				for (int i = 0; i < n; i++)
+				{
+					cols.Add(new Col
+					{
 						Name = raw.sqlite3_column_name(stmt, i).utf8_to_string(),
 						Decl = raw.sqlite3_column_decltype(stmt, i).utf8_to_string(),
 						Table = raw.sqlite3_column_table_name(stmt, i).utf8_to_string(),
@@ -305,10 +355,13 @@ namespace SqlServerStandIn {
 					});
 				}
 				int rc;
-				while ((rc = raw.sqlite3_step(stmt)) == raw.SQLITE_ROW) {
-					var row = new object[n];
-					for (int i = 0; i < n; i++) {
-						switch (raw.sqlite3_column_type(stmt, i)) {
+				while ((rc = raw.sqlite3_step(stmt)) == raw.SQLITE_ROW)
+				{
+					object[] row = new object[n];
+					for (int i = 0; i < n; i++)
+					{
+						switch (raw.sqlite3_column_type(stmt, i))
+						{
 							case raw.SQLITE_INTEGER: row[i] = raw.sqlite3_column_int64(stmt, i); break;
 							case raw.SQLITE_FLOAT: row[i] = raw.sqlite3_column_double(stmt, i); break;
 							case raw.SQLITE_TEXT: row[i] = raw.sqlite3_column_text(stmt, i).utf8_to_string(); break;
@@ -319,22 +372,26 @@ namespace SqlServerStandIn {
 				}
 				if (rc != raw.SQLITE_DONE) throw Fail();
 				return cols;
-			} finally {
+			}
+			finally
+			{
 				raw.sqlite3_finalize(stmt);
 			}
 		}
 
-		SqlError Fail() {
+		SqlError Fail()
+		{
 			string msg = raw.sqlite3_errmsg(db).utf8_to_string();
 			int number = msg.StartsWith("no such table") ? 208 : msg.StartsWith("no such column") ? 207 : msg.StartsWith("UNIQUE") ? 2627 : msg.StartsWith("NOT NULL") ? 515 : 50000;
 			return new SqlError(number, msg);
 		}
 
-		static void Bind(sqlite3_stmt s, int i, object v) {
-			switch (v) {
+		static void Bind(sqlite3_stmt s, int i, object v)
+		{
+			switch (v)
+			{
 				case long l: raw.sqlite3_bind_int64(s, i, l); break;
 				case double d: raw.sqlite3_bind_double(s, i, d); break;
-				case decimal m: raw.sqlite3_bind_double(s, i, (double)m); break;
 				case string t: raw.sqlite3_bind_text(s, i, t); break;
 				case byte[] b when b.Length == 0: raw.sqlite3_bind_zeroblob(s, i, 0); break;
 				case byte[] b: raw.sqlite3_bind_blob(s, i, b); break;
@@ -344,8 +401,10 @@ namespace SqlServerStandIn {
 		}
 
 		// The primary key columns of a table.
-		List<string> Keys(string table) {
-			if (!keys.TryGetValue(table, out List<string> k)) {
+		List<string> Keys(string table)
+		{
+			if (!keys.TryGetValue(table, out List<string> k))
+			{
 				Query("PRAGMA table_info([" + table + "])", null, out List<object[]> rows);
 				keys[table] = k = rows.Where(r => Convert.ToInt64(r[5]) > 0).OrderBy(r => Convert.ToInt64(r[5])).Select(r => (string)r[1]).ToList();
 			}
@@ -353,58 +412,61 @@ namespace SqlServerStandIn {
 		}
 
 		// The TDS type of a column: from the table's declared type, else from the values.
-		static void Describe(Col c, List<object[]> rows, int i) {
+		static void Describe(Col c, List<object[]> rows, int i)
+		{
 			string d = (c.Decl ?? "").ToLowerInvariant();
 			c.Ident = d.EndsWith(" identity");
-			Match m = Regex.Match(d, @"^(\w+)(\((\d+)(,(\d+))?\))?( max)?");
+			Match m = Regex.Match(d, @"^(\w+)(\((\d+)\))?( max)?");
 			string t = m.Groups[1].Value;
 			int size = m.Groups[3].Success ? int.Parse(m.Groups[3].Value) : 0;
-			bool max = m.Groups[6].Success;
-			if (t == "") {
+			bool max = m.Groups[4].Success;
+			if (t == "")
+			{
 				object v = rows.Select(r => r[i]).FirstOrDefault(x => x != null);
-				if (c.Name == "last_identity()") t = "identity";
+				if (c.Name == "last_identity()") t = "bigint";
 				else if (c.Name.StartsWith("count(", StringComparison.OrdinalIgnoreCase)) t = "int";
 				else if (v is long) t = "bigint";
 				else if (v is double) t = "float";
-				else if (v is byte[]) { t = "varbinary"; max = true; }
-				else if (v is string s) {
+				else if (v is byte[])
+				{
+					t = "varbinary";
+					max = true;
+				}
+				else if (v is string s)
+				{
 					t = Regex.IsMatch(s, @"^\d{4}-\d\d-\d\d \d\d:\d\d:\d\d(\.\d+)?$") ? "datetime" : "nvarchar";
 					max = rows.Any(r => r[i] is string x && x.Length > 4000);
-				} else t = "int";
+				}
+				else t = "int";
 				if (c.Name.Contains('(')) c.Name = "";
 			}
-			switch (t) {
+			switch (t)
+			{
 				case "bigint": c.Type = INTN; c.Size = 8; break;
 				case "int": c.Type = INTN; c.Size = 4; break;
-				case "smallint": c.Type = INTN; c.Size = 2; break;
-				case "tinyint": c.Type = INTN; c.Size = 1; break;
 				case "bit": c.Type = BITN; c.Size = 1; break;
 				case "float": c.Type = FLTN; c.Size = 8; break;
-				case "real": c.Type = FLTN; c.Size = 4; break;
-				case "datetime": case "smalldatetime": case "date": case "datetime2": c.Type = DATETIMN; c.Size = 8; break;
-				case "money": case "smallmoney": c.Type = MONEYN; c.Size = 8; break;
-				case "decimal": case "numeric": c.Type = DECIMALN; c.Prec = (byte)(size == 0 ? 18 : size); c.Scale = (byte)(m.Groups[5].Success ? int.Parse(m.Groups[5].Value) : 0); break;
-				case "identity": c.Type = DECIMALN; c.Prec = 38; break;
-				case "varbinary": case "binary": case "image": c.Type = VARBINARY; c.Size = max || t == "image" || size == 0 ? -1 : size; break;
-				default: c.Type = NVARCHAR; c.Size = max || t.EndsWith("text") || size > 4000 ? -1 : size == 0 ? 4000 : size; break;
+				case "datetime": c.Type = DATETIMN; c.Size = 8; break;
+				case "varbinary": c.Type = VARBINARY; c.Size = max || size == 0 ? -1 : size; break;
+				default: c.Type = NVARCHAR; c.Size = max || size > 4000 ? -1 : size == 0 ? 4000 : size; break;
 			}
 		}
 
-		static int DecLen(int prec) => prec <= 9 ? 5 : prec <= 19 ? 9 : prec <= 28 ? 13 : 17;
-
-		void ColMetadata(List<Col> cols) {
+		void ColMetadata(List<Col> cols)
+		{
 			w.Write((byte)0x81);
 			w.Write((ushort)cols.Count);
-			foreach (Col c in cols) {
+			foreach (Col c in cols)
+			{
 				w.Write(0u); // user type
 				int flags = 0x01 | (c.Ident ? 0x10 : 0) | (c.Table != null && !c.Ident ? 0x08 : 0);
-				if (browse) flags |= (c.Hidden ? 0x2000 : 0) | (c.Key ? 0x4000 : 0);
+				if (browse && c.Key) flags |= 0x4000;
 				w.Write((ushort)flags);
 				w.Write(c.Type);
-				switch (c.Type) {
+				switch (c.Type)
+				{
 					case NVARCHAR: w.Write((ushort)(c.Size < 0 ? 0xFFFF : c.Size * 2)); w.Write(Collation); break;
 					case VARBINARY: w.Write((ushort)(c.Size < 0 ? 0xFFFF : c.Size)); break;
-					case DECIMALN: w.Write((byte)DecLen(c.Prec)); w.Write(c.Prec); w.Write(c.Scale); break;
 					default: w.Write((byte)c.Size); break;
 				}
 				BVar(c.Name);
@@ -412,76 +474,69 @@ namespace SqlServerStandIn {
 		}
 
 		// TABNAME and COLINFO: the base table and key columns that SqlCommandBuilder needs.
-		void BrowseInfo(List<Col> cols) {
+		void BrowseInfo(List<Col> cols)
+		{
 			List<string> tables = cols.Where(c => c.Table != null).Select(c => c.Table).Distinct(StringComparer.OrdinalIgnoreCase).ToList();
 			w.Write((byte)0xA4);
 			w.Write((ushort)tables.Sum(t => 3 + t.Length * 2));
-			foreach (string t in tables) {
+			foreach (string t in tables)
+			{
 				w.Write((byte)1);
 				UsVar(t);
 			}
 			w.Write((byte)0xA5);
 			w.Write((ushort)cols.Sum(c => 3 + (c.Table != null && c.Base != c.Name ? 1 + c.Base.Length * 2 : 0)));
-			for (int i = 0; i < cols.Count; i++) {
+			for (int i = 0; i < cols.Count; i++)
+			{
 				Col c = cols[i];
 				bool differs = c.Table != null && c.Base != c.Name;
 				w.Write((byte)(i + 1));
 				w.Write((byte)(c.Table == null ? 0 : tables.FindIndex(t => t.Equals(c.Table, StringComparison.OrdinalIgnoreCase)) + 1));
-				w.Write((byte)((c.Table == null ? 0x04 : 0) | (c.Key ? 0x08 : 0) | (c.Hidden ? 0x10 : 0) | (differs ? 0x20 : 0)));
+				w.Write((byte)((c.Table == null ? 0x04 : 0) | (c.Key ? 0x08 : 0) | (differs ? 0x20 : 0)));
 				if (differs) BVar(c.Base);
 			}
 		}
 
-		void Value(Col c, object v) {
-			if (v == null) {
-				if (c.Type == NVARCHAR || c.Type == VARBINARY) {
+		void Value(Col c, object v)
+		{
+			if (v == null)
+			{
+				if (c.Type == NVARCHAR || c.Type == VARBINARY)
+				{
 					if (c.Size < 0) w.Write(ulong.MaxValue);
 					else w.Write((ushort)0xFFFF);
-				} else w.Write((byte)0);
+				}
+				else w.Write((byte)0);
 				return;
 			}
-			switch (c.Type) {
+			switch (c.Type)
+			{
 				case INTN:
 					long l = Convert.ToInt64(v, Inv);
 					w.Write((byte)c.Size);
 					if (c.Size == 8) w.Write(l);
-					else if (c.Size == 4) w.Write((int)l);
-					else if (c.Size == 2) w.Write((short)l);
-					else w.Write((byte)l);
+					else w.Write((int)l);
 					break;
 				case BITN:
 					w.Write((byte)1);
 					w.Write((byte)(v is string s ? (s == "1" || s.Equals("true", StringComparison.OrdinalIgnoreCase) ? 1 : 0) : Convert.ToDouble(v, Inv) != 0 ? 1 : 0));
 					break;
 				case FLTN:
-					w.Write((byte)c.Size);
-					if (c.Size == 8) w.Write(Convert.ToDouble(v, Inv));
-					else w.Write(Convert.ToSingle(v, Inv));
+					w.Write((byte)8);
+					w.Write(Convert.ToDouble(v, Inv));
 					break;
 				case DATETIMN:
 					DateTime d = v is string ds ? Sql.ParseDate(ds) : Convert.ToDateTime(v, Inv);
 					int days = (int)(d.Date - Base1900).TotalDays;
 					long ticks = (long)Math.Round(d.TimeOfDay.Ticks / (TimeSpan.TicksPerSecond / 300.0));
-					if (ticks >= 300L * 86400) { days++; ticks -= 300L * 86400; }
+					if (ticks >= 300L * 86400)
+					{
+						days++;
+						ticks -= 300L * 86400;
+					}
 					w.Write((byte)8);
 					w.Write(days);
 					w.Write((uint)ticks);
-					break;
-				case MONEYN:
-					long money = (long)Math.Round(Convert.ToDecimal(v, Inv) * 10000);
-					w.Write((byte)8);
-					w.Write((int)(money >> 32));
-					w.Write((uint)money);
-					break;
-				case DECIMALN:
-					decimal dec = Convert.ToDecimal(v, Inv);
-					var big = BigInteger.Abs(new BigInteger(Math.Round(dec * (decimal)Math.Pow(10, c.Scale))));
-					byte[] mag = new byte[DecLen(c.Prec) - 1];
-					byte[] b = big.ToByteArray();
-					Array.Copy(b, mag, Math.Min(b.Length, mag.Length));
-					w.Write((byte)(mag.Length + 1));
-					w.Write((byte)(dec < 0 ? 0 : 1));
-					w.Write(mag);
 					break;
 				case NVARCHAR:
 					Bytes(c, Encoding.Unicode.GetBytes(Convert.ToString(v, Inv)));
@@ -492,152 +547,128 @@ namespace SqlServerStandIn {
 			}
 		}
 
-		void Bytes(Col c, byte[] b) {
-			if (c.Size >= 0) {
+		void Bytes(Col c, byte[] b)
+		{
+			if (c.Size >= 0)
+			{
 				w.Write((ushort)b.Length);
 				w.Write(b);
 				return;
 			}
 			w.Write((ulong)b.Length); // PLP: total length, one chunk, terminator
-			if (b.Length > 0) {
+			if (b.Length > 0)
+			{
 				w.Write(b.Length);
 				w.Write(b);
 			}
 			w.Write(0);
 		}
 
-		void Rpc(byte[] m) {
-			int p = Headers(m);
-			int nameLen = BitConverter.ToUInt16(m, p);
-			p += 2;
-			string proc;
-			if (nameLen == 0xFFFF) {
-				proc = BitConverter.ToUInt16(m, p) == 10 ? "sp_executesql" : "proc id " + BitConverter.ToUInt16(m, p);
-				p += 2;
-			} else {
-				proc = Encoding.Unicode.GetString(m, p, nameLen * 2);
-				p += nameLen * 2;
-			}
-			p += 2; // option flags
-			var args = new List<object>();
-			var named = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
-			while (p < m.Length && m[p] != 0xFF && m[p] != 0xFE) {
+		// RPC sp_executesql (ProcIDSwitch 0xFFFF, ProcID 10): the statement, its parameter list, then the named parameters.
+		void Rpc(byte[] m)
+		{
+			int p = Headers(m) + 6; // ProcIDSwitch, ProcID, option flags
+			string text = null;
+			Dictionary<string, object> named = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+			while (p < m.Length && m[p] != 0xFF && m[p] != 0xFE)
+			{
 				string name = Encoding.Unicode.GetString(m, p + 1, m[p] * 2);
 				p += 2 + m[p] * 2; // name, status
 				object v = Param(m, ref p);
-				args.Add(v);
-				if (name != "") named[name] = v;
+				if (text == null) text = (string)v;
+				else if (name != "") named[name] = v;
 			}
-			if (!proc.EndsWith("sp_executesql", StringComparison.OrdinalIgnoreCase) || args.Count == 0 || !(args[0] is string)) {
-				Error(2812, "Could not find stored procedure '" + proc + "'.");
-				Done(DONEPROC, 2, 0, 0);
-				return;
-			}
-			Batch((string)args[0], named, true);
+			Batch(text, named, true);
 		}
 
 		// Reads one RPC parameter's TYPE_INFO and value.
-		static object Param(byte[] m, ref int p) {
+		static object Param(byte[] m, ref int p)
+		{
 			byte type = m[p++];
 			int len;
-			switch (type) {
-				case 0x26: case 0x68: case 0x6D: case 0x6E: case 0x6F: case 0x24: // INTN BITN FLTN MONEYN DATETIMN GUIDN
+			switch (type)
+			{
+				case INTN:
+				case BITN:
+				case FLTN:
+				case DATETIMN:
 					p++;
 					len = m[p++];
 					p += len;
 					return len == 0 ? null : Fixed(type, m, p - len, len);
-				case 0x6A: case 0x6C: { // DECIMALN NUMERICN
-					byte scale = m[p + 2];
-					p += 3;
-					len = m[p++];
-					p += len;
-					if (len == 0) return null;
-					byte[] mag = new byte[len];
-					Array.Copy(m, p - len + 1, mag, 0, len - 1);
-					decimal v = (decimal)new BigInteger(mag) / (decimal)Math.Pow(10, scale);
-					return m[p - len] == 1 ? v : -v;
-				}
-				case 0x2A: case 0x28: { // DATETIME2N DATEN
-					int scale = type == 0x2A ? m[p++] : 0;
-					len = m[p++];
-					p += len;
-					if (len == 0) return null;
-					int q = p - len;
-					long time = 0;
-					for (int i = len - 4; i >= 0 && type == 0x2A; i--) time = time << 8 | m[q + i];
-					int days = m[p - 3] | m[p - 2] << 8 | m[p - 1] << 16;
-					return new DateTime(1, 1, 1).AddDays(days).AddTicks(time * (long)Math.Pow(10, 7 - scale));
-				}
-				case 0xE7: case 0xEF: case 0xA7: case 0xAF: case 0xA5: case 0xAD: { // n/var/char, var/binary
-					int max = BitConverter.ToUInt16(m, p);
-					p += 2;
-					bool text = type != 0xA5 && type != 0xAD;
-					if (text) p += 5; // collation
-					byte[] b;
-					if (max == 0xFFFF) { // PLP
-						ulong total = BitConverter.ToUInt64(m, p);
-						p += 8;
-						if (total == ulong.MaxValue) return null;
-						var ms = new MemoryStream();
-						for (int chunk; (chunk = BitConverter.ToInt32(m, p)) != 0; p += chunk) ms.Write(m, p += 4, chunk);
-						p += 4;
-						b = ms.ToArray();
-					} else {
-						len = BitConverter.ToUInt16(m, p);
+				case NVARCHAR:
+				case VARBINARY:
+					{
+						int max = BitConverter.ToUInt16(m, p);
 						p += 2;
-						if (len == 0xFFFF) return null;
-						b = new byte[len];
-						Array.Copy(m, p, b, 0, len);
-						p += len;
+						bool text = type == NVARCHAR;
+						if (text) p += 5; // collation
+						byte[] b;
+						if (max == 0xFFFF)
+						{
+							// PLP
+							ulong total = BitConverter.ToUInt64(m, p);
+							p += 8;
+							if (total == ulong.MaxValue) return null;
+							MemoryStream ms = new MemoryStream();
+							for (int chunk; (chunk = BitConverter.ToInt32(m, p)) != 0; p += chunk) ms.Write(m, p += 4, chunk);
+							p += 4;
+							b = ms.ToArray();
+						}
+						else
+						{
+							len = BitConverter.ToUInt16(m, p);
+							p += 2;
+							if (len == 0xFFFF) return null;
+							b = new byte[len];
+							Array.Copy(m, p, b, 0, len);
+							p += len;
+						}
+						return text ? Encoding.Unicode.GetString(b) : b;
 					}
-					if (!text) return b;
-					return type == 0xE7 || type == 0xEF ? Encoding.Unicode.GetString(b) : Encoding.Latin1.GetString(b);
-				}
-				case 0x63: case 0x23: case 0x22: { // NTEXT TEXT IMAGE
-					p += 4;
-					if (type != 0x22) p += 5;
-					len = BitConverter.ToInt32(m, p);
-					p += 4;
-					if (len == -1) return null;
-					p += len;
-					if (type == 0x22) return m.Skip(p - len).Take(len).ToArray();
-					return type == 0x63 ? Encoding.Unicode.GetString(m, p - len, len) : Encoding.Latin1.GetString(m, p - len, len);
-				}
+				case 0x63:
+					{
+						// NTEXT
+						p += 9; // length, collation
+						len = BitConverter.ToInt32(m, p);
+						p += 4;
+						if (len == -1) return null;
+						p += len;
+						return Encoding.Unicode.GetString(m, p - len, len);
+					}
 				default:
 					throw new SqlError(8016, "The stand-in does not read parameters of TDS type 0x" + type.ToString("X2") + ".");
 			}
 		}
 
-		static object Fixed(byte type, byte[] m, int p, int len) {
-			switch (type) {
-				case 0x26: case 0x68: // INTN BITN
-					return len == 8 ? BitConverter.ToInt64(m, p) : len == 4 ? BitConverter.ToInt32(m, p) : len == 2 ? BitConverter.ToInt16(m, p) : (long)m[p];
-				case 0x6D:
-					return len == 8 ? BitConverter.ToDouble(m, p) : (double)BitConverter.ToSingle(m, p);
-				case 0x6E:
-					return (len == 8 ? (long)BitConverter.ToInt32(m, p) << 32 | BitConverter.ToUInt32(m, p + 4) : BitConverter.ToInt32(m, p)) / 10000m;
-				case 0x6F:
-					if (len == 4) return Base1900.AddDays(BitConverter.ToUInt16(m, p)).AddMinutes(BitConverter.ToUInt16(m, p + 2));
-					return Base1900.AddDays(BitConverter.ToInt32(m, p)).AddMilliseconds(Math.Round(BitConverter.ToUInt32(m, p + 4) * 10 / 3.0));
+		static object Fixed(byte type, byte[] m, int p, int len)
+		{
+			switch (type)
+			{
+				case INTN:
+				case BITN:
+					return len == 8 ? BitConverter.ToInt64(m, p) : len == 4 ? BitConverter.ToInt32(m, p) : (long)m[p];
+				case FLTN:
+					return BitConverter.ToDouble(m, p);
 				default:
-					return new Guid(m.Skip(p).Take(len).ToArray()).ToString();
+					return Base1900.AddDays(BitConverter.ToInt32(m, p)).AddMilliseconds(Math.Round(BitConverter.ToUInt32(m, p + 4) * 10 / 3.0));
 			}
 		}
 
 		// Transaction manager request: 5 begin, 7 commit, 8 rollback.
-		void Tran(byte[] m) {
+		void Tran(byte[] m)
+		{
 			int req = BitConverter.ToUInt16(m, Headers(m));
-			TranOp(req == 5 ? 'B' : req == 7 ? 'C' : 'R');
-			outBuf.GetBuffer()[lastDone] &= 0xFE;
-		}
-
-		void TranOp(char op) {
+			char op = req == 5 ? 'B' : req == 7 ? 'C' : 'R';
 			bool open = raw.sqlite3_get_autocommit(db) == 0;
-			try {
+			try
+			{
 				if (op == 'B' && !open) Exec("BEGIN IMMEDIATE");
 				if (op == 'C' && open) Exec("COMMIT");
 				if (op == 'R' && open) Exec("ROLLBACK");
-			} catch (SqlError e) {
+			}
+			catch (SqlError e)
+			{
 				Error(e.Number, e.Message);
 				Done(DONE, 2, 0, 0);
 				return;
@@ -646,19 +677,23 @@ namespace SqlServerStandIn {
 			w.Write((byte)0xE3);
 			w.Write((ushort)11);
 			w.Write((byte)(op == 'B' ? 8 : op == 'C' ? 9 : 10));
-			if (op == 'B') {
+			if (op == 'B')
+			{
 				w.Write((byte)8);
 				w.Write(descriptor);
 				w.Write((byte)0);
-			} else {
+			}
+			else
+			{
 				w.Write((byte)0);
 				w.Write((byte)8);
 				w.Write(descriptor);
 			}
-			Done(DONE, 1, 0, 0);
+			Done(DONE, 0, 0, 0);
 		}
 
-		void Done(byte token, ushort status, ushort cmd, long count) {
+		void Done(byte token, ushort status, ushort cmd, long count)
+		{
 			w.Write(token);
 			lastDone = (int)outBuf.Position;
 			w.Write(status);
@@ -666,7 +701,8 @@ namespace SqlServerStandIn {
 			w.Write(count);
 		}
 
-		void Error(int number, string msg) {
+		void Error(int number, string msg)
+		{
 			const string server = "StandIn";
 			w.Write((byte)0xAA);
 			w.Write((ushort)(14 + msg.Length * 2 + server.Length * 2));
@@ -679,7 +715,8 @@ namespace SqlServerStandIn {
 			w.Write(1); // line
 		}
 
-		void EnvChange(byte type, string nv, string ov) {
+		void EnvChange(byte type, string nv, string ov)
+		{
 			w.Write((byte)0xE3);
 			w.Write((ushort)(3 + 2 * (nv.Length + ov.Length)));
 			w.Write(type);
@@ -687,12 +724,14 @@ namespace SqlServerStandIn {
 			BVar(ov);
 		}
 
-		void BVar(string s) {
+		void BVar(string s)
+		{
 			w.Write((byte)s.Length);
 			w.Write(Encoding.Unicode.GetBytes(s));
 		}
 
-		void UsVar(string s) {
+		void UsVar(string s)
+		{
 			w.Write((ushort)s.Length);
 			w.Write(Encoding.Unicode.GetBytes(s));
 		}

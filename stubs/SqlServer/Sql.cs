@@ -5,8 +5,10 @@ using System.Globalization;
 using System.Text;
 using System.Text.RegularExpressions;
 
-namespace SqlServerStandIn {
-	static class Sql {
+namespace SqlServerStandIn
+{
+	static class Sql
+	{
 		const RegexOptions I = RegexOptions.IgnoreCase;
 		static readonly Regex LineStart = new Regex(@"\G(GO\b|CREATE\b|INSERT\b|UPDATE\b|DELETE\b|ALTER\b|DROP\b)", I);
 		// "SET <option> ON|OFF" starts a statement even without a ';' before it: SqlClient appends
@@ -15,32 +17,35 @@ namespace SqlServerStandIn {
 
 		// Splits a batch or a script into statements: at ';' and GO, before SET options, and where a
 		// line starts a new CREATE/INSERT/UPDATE/DELETE/ALTER/DROP (T-SQL scripts may leave out the ';').
-		public static List<string> Split(string t) {
-			var list = new List<string>();
-			var sb = new StringBuilder();
+		public static List<string> Split(string t)
+		{
+			List<string> list = new List<string>();
+			StringBuilder sb = new StringBuilder();
 			int depth = 0;
 			bool lineStart = true;
-			void Flush() {
-				string s = sb.ToString().Trim();
-				if (s != "") list.Add(s);
-				sb.Clear();
-			}
-			for (int i = 0; i < t.Length; i++) {
+			for (int i = 0; i < t.Length; i++)
+			{
 				char ch = t[i];
 				int end = -1;
 				char next = i + 1 < t.Length ? t[i + 1] : '\0';
-				if (ch == '\'' || ch == '"' || ch == '[') {
+				if (ch == '\'' || ch == '"' || ch == '[')
+				{
 					char close = ch == '[' ? ']' : ch;
 					end = i + 1;
 					while (end < t.Length && !(t[end] == close && (end + 1 >= t.Length || t[end + 1] != close))) end += t[end] == close ? 2 : 1;
 					end++;
-				} else if (ch == '-' && next == '-') {
+				}
+				else if (ch == '-' && next == '-')
+				{
 					end = t.IndexOf('\n', i);
-				} else if (ch == '/' && next == '*') {
+				}
+				else if (ch == '/' && next == '*')
+				{
 					end = t.IndexOf("*/", i + 2);
 					end = end < 0 ? t.Length : end + 2;
 				}
-				if (end != -1 || (ch == '-' && next == '-')) {
+				if (end != -1 || (ch == '-' && next == '-'))
+				{
 					end = end < 0 ? t.Length : Math.Min(end, t.Length);
 					sb.Append(t, i, end - i);
 					i = end - 1;
@@ -49,16 +54,20 @@ namespace SqlServerStandIn {
 				}
 				if (ch == '(') depth++;
 				else if (ch == ')') depth--;
-				if (ch == ';' && depth == 0) {
-					Flush();
+				if (ch == ';' && depth == 0)
+				{
+					Flush(list, sb);
 					continue;
 				}
-				if (depth == 0 && (ch == 'S' || ch == 's') && i > 0 && char.IsWhiteSpace(t[i - 1]) && SetOption.IsMatch(t, i)) Flush();
-				if (lineStart && depth == 0 && !char.IsWhiteSpace(ch)) {
+				if (depth == 0 && (ch == 'S' || ch == 's') && i > 0 && char.IsWhiteSpace(t[i - 1]) && SetOption.IsMatch(t, i)) Flush(list, sb);
+				if (lineStart && depth == 0 && !char.IsWhiteSpace(ch))
+				{
 					Match m = LineStart.Match(t, i);
-					if (m.Success) {
-						Flush();
-						if (m.Value.Equals("GO", StringComparison.OrdinalIgnoreCase)) {
+					if (m.Success)
+					{
+						Flush(list, sb);
+						if (m.Value.Equals("GO", StringComparison.OrdinalIgnoreCase))
+						{
 							i++;
 							lineStart = false;
 							continue;
@@ -69,15 +78,21 @@ namespace SqlServerStandIn {
 				else if (!char.IsWhiteSpace(ch)) lineStart = false;
 				sb.Append(ch);
 			}
-			Flush();
+			Flush(list, sb);
 			return list;
 		}
 
+		// Adds the statement gathered in sb to list, unless it is empty.
+		static void Flush(List<string> list, StringBuilder sb)
+		{
+			string s = sb.ToString().Trim();
+			if (s != "") list.Add(s);
+			sb.Clear();
+		}
+
 		// Translates one statement to SQLite. A CREATE TABLE may add statements (identity) to extra.
-		public static string Translate(string s, List<string> extra) {
-			s = Regex.Replace(s, @"(\[dbo\]|\bdbo)\.", "", I);
-			s = Regex.Replace(s, @"(?<![\w'])N'", "'");
-			s = Regex.Replace(s, @"\b(NON)?CLUSTERED\b", "", I);
+		public static string Translate(string s, List<string> extra)
+		{
 			if (Regex.IsMatch(s, @"^CREATE\s+TABLE\b", I)) return CreateTable(s, extra);
 			s = Regex.Replace(s, @"\bdatediff\s*\(\s*(\w+)\s*,", "datediff('$1',", I);
 			return Regex.Replace(s, @"@@IDENTITY\b", "last_identity()", I);
@@ -86,22 +101,26 @@ namespace SqlServerStandIn {
 		// T-SQL CREATE TABLE: the declared types are kept (they say what type goes back to the
 		// client), "(max)" becomes " max", IDENTITY becomes an " identity" mark on the type plus a
 		// trigger that numbers the rows, and text columns compare case-insensitively.
-		static string CreateTable(string s, List<string> extra) {
+		static string CreateTable(string s, List<string> extra)
+		{
 			Match m = Regex.Match(s, @"^CREATE\s+TABLE\s+(\[[^\]]+\]|\w+)\s*\((.*)\)[^)]*$", I | RegexOptions.Singleline);
 			if (!m.Success) return s;
 			string table = m.Groups[1].Value.Trim('[', ']');
-			var cols = new List<string>();
-			foreach (string part in SplitTop(m.Groups[2].Value)) {
+			List<string> cols = new List<string>();
+			foreach (string part in SplitTop(m.Groups[2].Value))
+			{
 				string p = part.Trim();
-				Match c = Regex.Match(p, @"^(\[[^\]]+\]|\w+)\s+\[?(\w+)\]?\s*(\(\s*(\w+)\s*(,\s*\d+\s*)?\))?(.*)$", RegexOptions.Singleline);
-				if (Regex.IsMatch(p, @"^(CONSTRAINT|PRIMARY|UNIQUE|FOREIGN|CHECK)\b", I) || !c.Success) {
+				Match c = Regex.Match(p, @"^(\[[^\]]+\]|\w+)\s+\[?(\w+)\]?\s*(\(\s*(\w+)\s*\))?(.*)$", RegexOptions.Singleline);
+				if (Regex.IsMatch(p, @"^(CONSTRAINT|PRIMARY|UNIQUE|FOREIGN|CHECK)\b", I) || !c.Success)
+				{
 					cols.Add(p);
 					continue;
 				}
-				string name = c.Groups[1].Value.Trim('[', ']'), type = c.Groups[2].Value.ToLowerInvariant(), size = c.Groups[4].Value, rest = c.Groups[6].Value;
-				string decl = type + (size == "" ? "" : size.Equals("max", StringComparison.OrdinalIgnoreCase) ? " max" : "(" + size + c.Groups[5].Value.Replace(" ", "") + ")");
+				string name = c.Groups[1].Value.Trim('[', ']'), type = c.Groups[2].Value.ToLowerInvariant(), size = c.Groups[4].Value, rest = c.Groups[5].Value;
+				string decl = type + (size == "" ? "" : size.Equals("max", StringComparison.OrdinalIgnoreCase) ? " max" : "(" + size + ")");
 				Match ident = Regex.Match(rest, @"\bIDENTITY\s*(\(\s*(-?\d+)\s*,\s*-?\d+\s*\))?", I);
-				if (ident.Success) {
+				if (ident.Success)
+				{
 					rest = Regex.Replace(rest.Remove(ident.Index, ident.Length), @"\bNOT\s+NULL\b", "", I);
 					decl += " identity";
 					long seed = ident.Groups[2].Success ? long.Parse(ident.Groups[2].Value) : 1;
@@ -112,21 +131,23 @@ namespace SqlServerStandIn {
 						"UPDATE [" + table + "] SET " + col + "=" + seq + " WHERE rowid=NEW.rowid AND NEW." + col + " IS NULL; " +
 						"SELECT identity_set(coalesce(NEW." + col + "," + seq + ")); END");
 				}
-				rest = Regex.Replace(rest, @"\bCOLLATE\s+\w+", "", I);
-				if (Regex.IsMatch(type, "char|text")) rest += " COLLATE NOCASE";
+				if (type.Contains("char")) rest += " COLLATE NOCASE";
 				cols.Add("[" + name + "] " + decl + " " + rest.Trim());
 			}
 			return "CREATE TABLE [" + table + "] (" + string.Join(", ", cols) + ")";
 		}
 
 		// Splits a CREATE TABLE body at the commas outside parentheses.
-		static List<string> SplitTop(string body) {
-			var parts = new List<string>();
+		static List<string> SplitTop(string body)
+		{
+			List<string> parts = new List<string>();
 			int depth = 0, start = 0;
-			for (int i = 0; i < body.Length; i++) {
+			for (int i = 0; i < body.Length; i++)
+			{
 				if (body[i] == '(') depth++;
 				else if (body[i] == ')') depth--;
-				else if (body[i] == ',' && depth == 0) {
+				else if (body[i] == ',' && depth == 0)
+				{
 					parts.Add(body.Substring(start, i - start));
 					start = i + 1;
 				}
@@ -136,22 +157,26 @@ namespace SqlServerStandIn {
 		}
 
 		// Dates are stored as text that sorts and compares like the code's 'yyyy-MM-dd HH:mm:ss' literals.
-		public static string Date(DateTime d) {
+		public static string Date(DateTime d)
+		{
 			return d.ToString(d.Millisecond == 0 ? "yyyy-MM-dd HH:mm:ss" : "yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture);
 		}
 
-		public static DateTime ParseDate(string s) {
+		public static DateTime ParseDate(string s)
+		{
 			return DateTime.Parse(s, CultureInfo.InvariantCulture);
 		}
 
 		// datediff counts the boundaries crossed between a and b, as SQL Server does.
-		public static object DateDiff(string unit, string a, string b) {
+		public static object DateDiff(string unit, string a, string b)
+		{
 			if (a == null || b == null) return null;
 			DateTime x = ParseDate(a), y = ParseDate(b);
-			switch (unit.ToLowerInvariant()) {
-				case "day": case "dd": case "d":
+			switch (unit.ToLowerInvariant())
+			{
+				case "day":
 					return (long)(y.Date - x.Date).TotalDays;
-				case "second": case "ss": case "s":
+				case "second":
 					return (y.Ticks / TimeSpan.TicksPerSecond) - (x.Ticks / TimeSpan.TicksPerSecond);
 				default:
 					throw new ArgumentException("datediff: unsupported datepart " + unit);
