@@ -135,6 +135,30 @@ namespace Tests
 		}
 
 		[Fact]
+		public void EvrakKalem_RateVatPricingAndSecondQuantity_RecomputeTheDiscount()
+		{
+			EvrakKalem doviz = KalemDoviz();
+			doviz.Kur = 3;
+			Assert.Equal(45, doviz.IskontoTutar, 6);
+			Assert.Equal(450, doviz.NetTutar, 6);
+
+			EvrakKalem dahil = KalemKDVDahil();
+			dahil.KDVDahil = false;
+			Assert.Equal(24, dahil.DIskontoTutar, 6);
+			Assert.Equal(216, dahil.DMatrahTutar, 6);
+
+			EvrakKalem ikinci = new EvrakKalem();
+			ikinci.DFiyat = 10;
+			ikinci.HesapBirim2 = true;
+			ikinci.Miktar2 = 2;
+			ikinci.IskontoYuzde = 10;
+			ikinci.Miktar2 = 3;
+			Assert.Equal(2, ikinci.DIskontoTutar, 6);
+			Assert.Equal(28, ikinci.DMatrahTutar, 6);
+			Assert.Equal(28, ikinci.Tutar, 6);
+		}
+
+		[Fact]
 		public void EvrakKalem_HesapBirim2AndQuantityChange_KeepTheDiscountAmount()
 		{
 			EvrakKalem k = new EvrakKalem("FaturaSatis", Tarih, "F-2", 1);
@@ -597,6 +621,10 @@ namespace Tests
 			Ok(y.Delete(scn, trn), "1");
 			Assert.Equal(0, new Iskonto(scn, trn, 1, 2, bas, bit).ID);
 			trn.Commit();
+			// A failed query is not taken for a missing row.
+			Sql(null, "drop table GunlukKur; drop table Iskonto");
+			Assert.Throws<SqlException>(() => new GunlukKur(scn, null, "USD", gun, "TCMB"));
+			Assert.Throws<SqlException>(() => new Iskonto(scn, null, 1, 2, bas, bit));
 		}
 
 		[Fact]

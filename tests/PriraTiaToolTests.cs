@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -70,6 +71,10 @@ namespace Tests
 			Assert.Equal("", Araclar.EPosta("ali@"));
 			Assert.Equal("a@b.com;c@d.com", Araclar.EPostaListe("a@b.com; yanlis ;c@d.com"));
 			Assert.Equal(new[] { "a", "b;c", "d" }, Araclar.CSVSahaGetir("a;\"b;c\";d", ";", "\""));
+			CultureInfo kultur = CultureInfo.CurrentCulture;
+			CultureInfo.CurrentCulture = new CultureInfo("tr-TR");
+			try { Assert.Equal("isik ilce", Araclar.MetinKucultEN("IŞIK İLÇE")); }
+			finally { CultureInfo.CurrentCulture = kultur; }
 		}
 
 		public class KriterNesne

@@ -33,6 +33,7 @@ namespace Tests
 		public void SendStringToPrinter_WritesTheStringToANewFile()
 		{
 			Assert.Equal(Encoding.ASCII.GetBytes("^XA^FDFENNOFEN^FS^XZ"), Printed(() => RawPrinterHelper.SendStringToPrinter("Zebra", "^XA^FDFENNOFEN^FS^XZ")));
+			Assert.False(RawPrinterHelper.SendStringToPrinter("NoSuchPrinter", "^XA^XZ"));
 		}
 
 		[Fact]

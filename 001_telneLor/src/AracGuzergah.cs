@@ -121,7 +121,8 @@ namespace telneLor
             Init();
             m_strFirma = Firma;
             m_strKod = Kod;
-            Load(scn, trn, "Firma='" + m_strFirma.ToString().Replace("'", "''") + "' and Kod='" + m_strKod.ToString().Replace("'", "''") + "'");
+            ResultInfo result = Load(scn, trn, "Firma='" + m_strFirma.ToString().Replace("'", "''") + "' and Kod='" + m_strKod.ToString().Replace("'", "''") + "'");
+            if (result.Error != null) throw result.Error;
         }
 
         /// <summary>

@@ -157,7 +157,8 @@ namespace telneLor
             m_strFirma = Firma;
             m_lngGuzergahID = GuzergahID;
             m_intSiraNo = SiraNo;
-            Load(scn, trn, "Firma='" + m_strFirma.ToString().Replace("'", "''") + "' and GuzergahID=" + m_lngGuzergahID.ToString() + " and SiraNo=" + m_intSiraNo.ToString());
+            ResultInfo result = Load(scn, trn, "Firma='" + m_strFirma.ToString().Replace("'", "''") + "' and GuzergahID=" + m_lngGuzergahID.ToString() + " and SiraNo=" + m_intSiraNo.ToString());
+            if (result.Error != null) throw result.Error;
         }
 
         /// <summary>

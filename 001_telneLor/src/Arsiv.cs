@@ -302,7 +302,8 @@ namespace telneLor
             m_lngNesneID = NesneID;
             m_strVeriTipi = VeriTipi;
             m_intSiraNo = SiraNo;
-            Load(scn, trn, "Firma='" + m_strFirma.ToString().Replace("'", "''") + "' and Modul='" + m_strModul.ToString().Replace("'", "''") + "' and NesneTipi='" + m_strNesneTipi.ToString().Replace("'", "''") + "' and NesneID=" + m_lngNesneID.ToString() + " and VeriTipi='" + m_strVeriTipi.ToString().Replace("'", "''") + "' and SiraNo=" + m_intSiraNo.ToString());
+            ResultInfo result = Load(scn, trn, "Firma='" + m_strFirma.ToString().Replace("'", "''") + "' and Modul='" + m_strModul.ToString().Replace("'", "''") + "' and NesneTipi='" + m_strNesneTipi.ToString().Replace("'", "''") + "' and NesneID=" + m_lngNesneID.ToString() + " and VeriTipi='" + m_strVeriTipi.ToString().Replace("'", "''") + "' and SiraNo=" + m_intSiraNo.ToString());
+            if (result.Error != null) throw result.Error;
         }
 
         /// <summary>

@@ -147,7 +147,8 @@ namespace telneLor
             Init();
             m_strFirma = Firma;
             m_strKod = Kod;
-            this.Load(scn, trn, "Firma='" + m_strFirma.ToString().Replace("'", "''") + "' and Kod='" + m_strKod.ToString().Replace("'", "''") + "'");
+            ResultInfo result = this.Load(scn, trn, "Firma='" + m_strFirma.ToString().Replace("'", "''") + "' and Kod='" + m_strKod.ToString().Replace("'", "''") + "'");
+            if (result.Error != null) throw result.Error;
         }
         public ResultInfo Load(SqlConnection scn, SqlTransaction trn, string SqlWhere)
         {

@@ -118,9 +118,10 @@ namespace telneLor
             if (Masa)
                 strSql += " and Masa=1"; else
                 strSql += " and Masa=0";
-            // The Load result is dropped. When no row matches, the key fields keep these arguments
+            // A failed query is thrown. When no row matches, the key fields keep these arguments
             // and Yuzde stays 0, so a later Save inserts.
-            Load(scn, trn, strSql);
+            ResultInfo result = Load(scn, trn, strSql);
+            if (result.Error != null) throw result.Error;
         }
 
         public ResultInfo Load(SqlConnection scn, SqlTransaction trn, string SqlWhere)

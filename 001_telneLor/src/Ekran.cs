@@ -121,9 +121,10 @@ namespace telneLor
             m_intIslemNo = IslemNo;
             m_strGurup = Gurup;
             // Quotes in the three string keys are doubled, and the numeric keys go in as literals.
-            // The Load result is dropped, so a layout that is not found keeps these keys with
+            // A failed query is thrown; a layout that is not found keeps these keys with
             // empty Data.
-            Load(scn, trn, "Firma='" + m_strFirma.Replace("'", "''") + "' and EkranKod='" + m_strEkranKod.Replace("'", "''") + "' and DepoID=" + m_lngDepoID.ToString() + " and IslemGun=" + m_intIslemGun.ToString() + " and IslemNo=" + m_intIslemNo.ToString() + " and Gurup='" + m_strGurup.Replace("'", "''") + "'");
+            ResultInfo result = Load(scn, trn, "Firma='" + m_strFirma.Replace("'", "''") + "' and EkranKod='" + m_strEkranKod.Replace("'", "''") + "' and DepoID=" + m_lngDepoID.ToString() + " and IslemGun=" + m_intIslemGun.ToString() + " and IslemNo=" + m_intIslemNo.ToString() + " and Gurup='" + m_strGurup.Replace("'", "''") + "'");
+            if (result.Error != null) throw result.Error;
         }
 
         public ResultInfo Load(SqlConnection scn, SqlTransaction trn, string SqlWhere)

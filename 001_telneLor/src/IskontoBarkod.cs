@@ -118,9 +118,10 @@ namespace telneLor
         {
             Init();
             m_strBarkod = Barkod;
-            // Quotes in the barcode are doubled to keep the literal closed. The Load result is
-            // dropped, so an unknown barcode keeps the Init defaults with Aktif false.
-            Load(scn, trn, "Barkod='" + m_strBarkod.Replace("'", "''") + "'");
+            // Quotes in the barcode are doubled to keep the literal closed. A failed query is
+            // thrown; an unknown barcode keeps the Init defaults with Aktif false.
+            ResultInfo result = Load(scn, trn, "Barkod='" + m_strBarkod.Replace("'", "''") + "'");
+            if (result.Error != null) throw result.Error;
         }
 
         public ResultInfo Load(SqlConnection scn, SqlTransaction trn, string SqlWhere)

@@ -115,9 +115,10 @@ namespace telneLor
 			m_strGurup = Gurup;
 			m_lngStokID = StokID;
 			// Apostrophes are doubled so a Gurup such as "A'B" stays inside the quoted literal.
-			// The result of Load is not kept, so a missing row leaves only the key and the Init
+			// A failed query is thrown; a missing row leaves only the key and the Init
 			// defaults.
-			Load(scn, trn, "IskontoID=" + m_lngIskontoID + " and Gurup='" + m_strGurup.Replace("'", "''") + "' and StokID=" + m_lngStokID);
+			ResultInfo result = Load(scn, trn, "IskontoID=" + m_lngIskontoID + " and Gurup='" + m_strGurup.Replace("'", "''") + "' and StokID=" + m_lngStokID);
+			if (result.Error != null) throw result.Error;
 		}
 
 		#endregion

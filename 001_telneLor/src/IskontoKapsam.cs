@@ -103,8 +103,9 @@ namespace telneLor
 			m_lngIskontoID = IskontoID;
 			m_intCariTip = CariTip;
 			m_lngCariID = CariID;
-			// The result of Load is not kept, so a missing row leaves the key with Dahil false.
-			Load(scn, trn, "IskontoID=" + m_lngIskontoID + " and CariTip=" + m_intCariTip + " and CariID=" + m_lngCariID);
+			// A failed query is thrown; a missing row leaves the key with Dahil false.
+			ResultInfo result = Load(scn, trn, "IskontoID=" + m_lngIskontoID + " and CariTip=" + m_intCariTip + " and CariID=" + m_lngCariID);
+			if (result.Error != null) throw result.Error;
 		}
 
 		#endregion

@@ -135,7 +135,8 @@ namespace telneLor
 			m_strIslem = Islem;
 			m_strKod = Kod;
 			// Apostrophes are doubled so each value stays inside its quoted literal.
-			Load(scn, trn, "Firma='" + m_strFirma.Replace("'", "''") + "' and Islem='" + m_strIslem.Replace("'", "''") + "' and Kod='" + m_strKod.Replace("'", "''") + "'");
+			ResultInfo result = Load(scn, trn, "Firma='" + m_strFirma.Replace("'", "''") + "' and Islem='" + m_strIslem.Replace("'", "''") + "' and Kod='" + m_strKod.Replace("'", "''") + "'");
+			if (result.Error != null) throw result.Error;
 		}
 
 		#endregion

@@ -166,7 +166,8 @@ namespace telneLor
             m_dtmIslemZamani = IslemZamani;
             m_strIslemKod = IslemKod;
             m_intKalemNo = KalemNo;
-            Load(scn, trn, "Firma='" + SqlText(m_strFirma.ToString()) + "' and KaynakTip='" + SqlText(m_strKaynakTip.ToString()) + "' and KaynakID=" + m_lngKaynakID.ToString() + " and KullaniciID=" + m_lngKullaniciID.ToString() + " and datediff(second,IslemZamani,'" + m_dtmIslemZamani.ToString("yyyy-MM-dd HH:mm:ss") + "')=0 and IslemKod='" + SqlText(m_strIslemKod.ToString()) + "' and KalemNo=" + m_intKalemNo.ToString());
+            priraTia.ResultInfo result = Load(scn, trn, "Firma='" + SqlText(m_strFirma.ToString()) + "' and KaynakTip='" + SqlText(m_strKaynakTip.ToString()) + "' and KaynakID=" + m_lngKaynakID.ToString() + " and KullaniciID=" + m_lngKullaniciID.ToString() + " and datediff(second,IslemZamani,'" + m_dtmIslemZamani.ToString("yyyy-MM-dd HH:mm:ss") + "')=0 and IslemKod='" + SqlText(m_strIslemKod.ToString()) + "' and KalemNo=" + m_intKalemNo.ToString());
+            if (result.Error != null) throw result.Error;
         }
 
         private static string SqlText(string value)

@@ -315,7 +315,8 @@ namespace telneLor
 		{
 			Init();
 			m_lngID	= ID;
-			Load(scn, trn, "ID="+m_lngID.ToString());
+			ResultInfo result = Load(scn, trn, "ID="+m_lngID.ToString());
+			if (result.Error != null) throw result.Error;
 		}
 
 		/// <summary>

@@ -207,7 +207,8 @@ namespace telneLor
 			m_lngKaynakID = KaynakID;
 			m_strHedefTip = HedefTip;
 			m_lngHedefID = HedefID;
-			Load(scn, trn, "Firma='" + m_strFirma.Replace("'", "''") + "' and Modul='" + m_strModul.Replace("'", "''") + "' and KaynakTip='" + m_strKaynakTip.Replace("'", "''") + "' and KaynakID=" + m_lngKaynakID.ToString() + " and HedefTip='" + m_strHedefTip.Replace("'", "''") + "' and HedefID=" + m_lngHedefID.ToString());
+			ResultInfo result = Load(scn, trn, "Firma='" + m_strFirma.Replace("'", "''") + "' and Modul='" + m_strModul.Replace("'", "''") + "' and KaynakTip='" + m_strKaynakTip.Replace("'", "''") + "' and KaynakID=" + m_lngKaynakID.ToString() + " and HedefTip='" + m_strHedefTip.Replace("'", "''") + "' and HedefID=" + m_lngHedefID.ToString());
+			if (result.Error != null) throw result.Error;
 		}
 
 		/// <summary>
@@ -719,7 +720,8 @@ namespace telneLor
 			m_strFirma = Firma;
 			m_strModul = Modul;
 			m_strKod = Kod;
-			Load(scn, trn, "Firma='" + m_strFirma.Replace("'", "''") + "' and Modul='" + m_strModul.Replace("'", "''") + "' and Kod='" + m_strKod.Replace("'", "''") + "'");
+			ResultInfo result = Load(scn, trn, "Firma='" + m_strFirma.Replace("'", "''") + "' and Modul='" + m_strModul.Replace("'", "''") + "' and Kod='" + m_strKod.Replace("'", "''") + "'");
+			if (result.Error != null) throw result.Error;
 		}
 
 		/// <summary>
@@ -1150,7 +1152,8 @@ namespace telneLor
 			m_strFirma = Firma;
 			m_lngPOSID = POSID;
 			m_lngBankaID = BankaID;
-			Load(scn, trn, "Firma='" + m_strFirma.Replace("'", "''") + "' and POSID=" + m_lngPOSID.ToString() + " and BankaID=" + m_lngBankaID.ToString());
+			ResultInfo result = Load(scn, trn, "Firma='" + m_strFirma.Replace("'", "''") + "' and POSID=" + m_lngPOSID.ToString() + " and BankaID=" + m_lngBankaID.ToString());
+			if (result.Error != null) throw result.Error;
 		}
 
 		/// <summary>

@@ -43,7 +43,8 @@ namespace telneLor
 		{
 			Init();
 			m_strKullaniciAdi = KullaniciAdi;
-			this.Load(scn, trn, "KullaniciAdi='" + m_strKullaniciAdi.ToString().Replace("'", "''") + "'");
+			ResultInfo result = this.Load(scn, trn, "KullaniciAdi='" + m_strKullaniciAdi.ToString().Replace("'", "''") + "'");
+			if (result.Error != null) throw result.Error;
 		}
 
 		public ResultInfo Load(SqlConnection scn, SqlTransaction trn, string SqlWhere)

@@ -126,8 +126,9 @@ namespace telneLor
             this.Init();
             this.m_strFirma = Firma;
             this.m_strKod = Kod;
-            this.Load(scn, trn, "Firma='" + this.m_strFirma.Replace("'", "''") + "' and " +
+            priraTia.ResultInfo result = this.Load(scn, trn, "Firma='" + this.m_strFirma.Replace("'", "''") + "' and " +
                                 "Kod='" + this.m_strKod.Replace("'", "''") + "'");
+            if (result.Error != null) throw result.Error;
         }
         /// <summary>
         /// Reads only the first row returned; further matches are ignored, and an empty SqlWhere

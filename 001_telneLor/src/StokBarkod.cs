@@ -63,10 +63,11 @@ namespace telneLor
             this.m_lngStokID = StokID;
             this.m_strStokBirim = StokBirim;
             this.m_strBarkod = Barkod;
-            this.Load(scn, trn, "Firma='" + this.m_strFirma.Replace("'", "''") + "' and " +
+            priraTia.ResultInfo result = this.Load(scn, trn, "Firma='" + this.m_strFirma.Replace("'", "''") + "' and " +
                                 "StokID=" + this.m_lngStokID.ToString() + " and " +
                                 "StokBirim='" + this.m_strStokBirim.Replace("'", "''") + "' and " +
                                 "Barkod='" + this.m_strBarkod.Replace("'", "''") + "'");
+            if (result.Error != null) throw result.Error;
         }
         /// <summary>
         /// Reads only the first row returned, and SqlWhere goes into the statement as written. A

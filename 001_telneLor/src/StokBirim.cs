@@ -109,7 +109,8 @@ namespace telneLor
             strWhere = "Firma='" + m_strFirma.Replace("'", "''") + "'";
             strWhere += " and StokID=" + m_lngStokID.ToString();
             strWhere += " and Birim='" + m_strBirim.Replace("'", "''") + "'";
-            this.Load(scn, trn, strWhere);
+            ResultInfo result = this.Load(scn, trn, strWhere);
+            if (result.Error != null) throw result.Error;
         }
 
         #endregion

@@ -99,7 +99,8 @@ namespace telneLor
             String strWhere;
             strWhere = "Firma='" + m_strFirma.Replace("'", "''") + "'";
             strWhere += " and Kod='" + m_strKod.Replace("'", "''") + "'";
-            this.Load(scn, trn, strWhere);
+            ResultInfo result = this.Load(scn, trn, strWhere);
+            if (result.Error != null) throw result.Error;
         }
 
         #endregion

@@ -118,7 +118,8 @@ namespace telneLor
             {
                 strWhere += " and Bayat=0";
             }
-            this.Load(scn, trn, strWhere);
+            ResultInfo result = this.Load(scn, trn, strWhere);
+            if (result.Error != null) throw result.Error;
         }
 
         #endregion

@@ -199,7 +199,8 @@ namespace telneLor
 
 			if ( BayatStok == true ) 
 			{
-				Load( scn, trn, "Firma='"+m_strFirma.Replace("'", "''")+"' and IslemTipi="+m_intIslemTipi.ToString()+" and ListeNo="+m_intListeNo.ToString()+" and VadeGun="+m_intVadeGun.ToString()+" and CariID="+m_lngCariID.ToString()+" and StokID="+m_lngStokID.ToString()+" and StokBirim='"+m_strStokBirim.Replace("'", "''")+"' and Baslangic='"+m_dtmBaslangic.ToString("yyyy-MM-dd HH:mm:ss")+"' and Bitis='"+m_dtmBitis.ToString("yyyy-MM-dd HH:mm:ss")+"' and ParaBirimi='"+m_strParaBirimi.Replace("'", "''")+"' and BayatStok=1" );
+				ResultInfo result = Load( scn, trn, "Firma='"+m_strFirma.Replace("'", "''")+"' and IslemTipi="+m_intIslemTipi.ToString()+" and ListeNo="+m_intListeNo.ToString()+" and VadeGun="+m_intVadeGun.ToString()+" and CariID="+m_lngCariID.ToString()+" and StokID="+m_lngStokID.ToString()+" and StokBirim='"+m_strStokBirim.Replace("'", "''")+"' and Baslangic='"+m_dtmBaslangic.ToString("yyyy-MM-dd HH:mm:ss")+"' and Bitis='"+m_dtmBitis.ToString("yyyy-MM-dd HH:mm:ss")+"' and ParaBirimi='"+m_strParaBirimi.Replace("'", "''")+"' and BayatStok=1" );
+				if (result.Error != null) throw result.Error;
 			}
 			else // ( BayatStok == false )
 			{

@@ -125,7 +125,8 @@ namespace telneLor
 			m_intIslemNo = IslemNo; // int
 			m_lngStokID = StokID; // bigint
 
-			Load( scn, trn, "Firma='"+m_strFirma.Replace("'", "''")+"' and Islem='"+m_strIslem.Replace("'", "''")+"' and DepoID="+m_lngDepoID.ToString()+" and IslemGun="+m_intIslemGun.ToString()+" and IslemNo="+m_intIslemNo.ToString()+" and StokID="+m_lngStokID.ToString() );
+			ResultInfo result = Load( scn, trn, "Firma='"+m_strFirma.Replace("'", "''")+"' and Islem='"+m_strIslem.Replace("'", "''")+"' and DepoID="+m_lngDepoID.ToString()+" and IslemGun="+m_intIslemGun.ToString()+" and IslemNo="+m_intIslemNo.ToString()+" and StokID="+m_lngStokID.ToString() );
+			if (result.Error != null) throw result.Error;
 		}
 		#endregion
 

@@ -70,7 +70,8 @@ namespace telneLor {
       m_intKriterNo = KriterNo;
       // Single quotes are doubled because Firma and KriterTip are pasted into the SQL text as
       // literals.
-      Load(scn, trn, "Firma='" + m_strFirma.Replace("'", "''") + "'" + " and " + "StokID=" + m_lngStokID.ToString() + " and " + "KriterTip='" + m_strKriterTip.Replace("'", "''") + "'" + " and " + "GurupNo=" + m_intGurupNo.ToString() + " and " + "KriterNo=" + m_intKriterNo.ToString());
+      ResultInfo result = Load(scn, trn, "Firma='" + m_strFirma.Replace("'", "''") + "'" + " and " + "StokID=" + m_lngStokID.ToString() + " and " + "KriterTip='" + m_strKriterTip.Replace("'", "''") + "'" + " and " + "GurupNo=" + m_intGurupNo.ToString() + " and " + "KriterNo=" + m_intKriterNo.ToString());
+      if (result.Error != null) throw result.Error;
     }
 
     /// <summary>

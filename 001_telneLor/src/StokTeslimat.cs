@@ -172,13 +172,14 @@ namespace telneLor {
     }
 
     /// <summary>
-    /// The Load result is dropped. If no row has this ID, the other members keep their Init
+    /// A failed query is thrown. If no row has this ID, the other members keep their Init
     /// defaults.
     /// </summary>
     public StokTeslimat(SqlConnection scn, SqlTransaction trn, long ID) {
       Init();
       m_lngID = ID;
-      Load(scn, trn, "ID=" + m_lngID.ToString());
+      ResultInfo result = Load(scn, trn, "ID=" + m_lngID.ToString());
+      if (result.Error != null) throw result.Error;
     }
 
     /// <summary>

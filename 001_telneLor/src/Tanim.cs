@@ -53,10 +53,11 @@ namespace telneLor
             Init();
             m_strFirma = Firma;
             m_strKod = Kod;
-            // Quotes are doubled, so O'Brien becomes 'O''Brien' in the literal. The load result is
-            // discarded; on failure or no match, Firma and Kod stay as passed and the rest stay
+            // Quotes are doubled, so O'Brien becomes 'O''Brien' in the literal. A failed query is
+            // thrown; on no match, Firma and Kod stay as passed and the rest stay
             // empty.
-            Load(scn, trn, "Firma='" + m_strFirma.ToString().Replace("'", "''") + "' and Kod='" + m_strKod.ToString().Replace("'", "''") + "'");
+            priraTia.ResultInfo result = Load(scn, trn, "Firma='" + m_strFirma.ToString().Replace("'", "''") + "' and Kod='" + m_strKod.ToString().Replace("'", "''") + "'");
+            if (result.Error != null) throw result.Error;
         }
         //--------------------------------------------------------------------------------------------------------------------------------------
         public priraTia.ResultInfo Load(SqlConnection scn, SqlTransaction trn, string SqlWhere)

@@ -292,7 +292,8 @@ namespace telneLor
 			Init(); 
 			m_strFirma = Firma;
 			m_strKod = Kod;
-			Load(scn,trn,"Firma='" + m_strFirma.ToString().Replace("'", "''") + "' and Kod='" + m_strKod.ToString().Replace("'", "''") + "'");
+			priraTia.ResultInfo result = Load(scn,trn,"Firma='" + m_strFirma.ToString().Replace("'", "''") + "' and Kod='" + m_strKod.ToString().Replace("'", "''") + "'");
+			if (result.Error != null) throw result.Error;
 		}
 
 		public priraTia.ResultInfo Load(System.Data.SqlClient.SqlConnection scn, System.Data.SqlClient.SqlTransaction trn, string SqlWhere) 

@@ -27,7 +27,7 @@ namespace priraTia
                 return "";
             try
             {
-                System.Xml.XmlElement elem = (System.Xml.XmlElement)node.SelectSingleNode(string.Format("//add[@key='{0}']", key));
+                System.Xml.XmlElement elem = (System.Xml.XmlElement)node.SelectSingleNode(string.Format("add[@key='{0}']", key));
                 if (elem != null)
                 {
                     result = elem.GetAttribute("value");
@@ -65,7 +65,7 @@ namespace priraTia
                 return;
             try
             {
-                System.Xml.XmlElement elem = (System.Xml.XmlElement)node.SelectSingleNode(string.Format("//add[@key='{0}']", key));
+                System.Xml.XmlElement elem = (System.Xml.XmlElement)node.SelectSingleNode(string.Format("add[@key='{0}']", key));
                 if (elem != null)
                 {
                     elem.SetAttribute("value", value);
@@ -93,7 +93,7 @@ namespace priraTia
             {
                 if (node == null)
                     return;
-                node.RemoveChild(node.SelectSingleNode(string.Format("//add[@key='{0}']", key)));
+                node.RemoveChild(node.SelectSingleNode(string.Format("add[@key='{0}']", key)));
                 xmlDoc.Save(configfile);
             }
             catch

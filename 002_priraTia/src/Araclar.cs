@@ -100,6 +100,9 @@ namespace priraTia
             return RastgeleEkle(Baslangic, Uzunluk, true, false, true, "");
         }
 
+        // One generator for every call: generators made in the same clock tick give the same digits.
+        private static Random rnd = new Random();
+
         /// <summary>
         /// Sağa rastgele hane ekler. Alfa numerik olarak seçilen harf grubunu kullanır.
         /// </summary>
@@ -124,7 +127,6 @@ namespace priraTia
             if (KucukHarf)
                 karekterler += "abcdefghijklmnopqrstuvwxyz";
 
-            Random rnd = new Random();
             while (Donus.Length < Uzunluk)
             {
                 Donus += karekterler.Substring(rnd.Next(0, karekterler.Length), 1);
@@ -494,7 +496,7 @@ namespace priraTia
         /// <returns></returns>
         public static string MetinKucultEN(string Metin)
         {
-            return Metin.ToString().Replace("ı", "i").Replace("ğ", "g").Replace("ü", "u").Replace("ş", "s").Replace("ö", "o").Replace("ç", "c").Replace("Ğ", "g").Replace("Ü", "u").Replace("Ş", "s").Replace("İ", "i").Replace("Ö", "o").Replace("Ç", "c").ToLower();
+            return Metin.ToString().Replace("ı", "i").Replace("ğ", "g").Replace("ü", "u").Replace("ş", "s").Replace("ö", "o").Replace("ç", "c").Replace("Ğ", "g").Replace("Ü", "u").Replace("Ş", "s").Replace("İ", "i").Replace("Ö", "o").Replace("Ç", "c").ToLowerInvariant();
         }
 
         /// <summary>
@@ -767,7 +769,7 @@ namespace priraTia
                 }
             }
 
-            if (tmp != "")
+            if (tmp != "" || tmpDizi.Count > 0)
                 tmpDizi.Add(tmp);
 
             return tmpDizi.ToArray();

@@ -188,7 +188,8 @@ namespace priraTia
             m_lngNesneID = NesneID;
             m_strVeriTipi = VeriTipi;
             m_intSiraNo = SiraNo;
-            Load(scn, trn, "Modul='" + m_strModul.ToString().Replace("'", "''") + "' and NesneTipi='" + m_strNesneTipi.ToString().Replace("'", "''") + "' and NesneID=" + m_lngNesneID.ToString() + " and VeriTipi='" + m_strVeriTipi.ToString().Replace("'", "''") + "' and SiraNo=" + m_intSiraNo.ToString());
+            ResultInfo result = Load(scn, trn, "Modul='" + m_strModul.ToString().Replace("'", "''") + "' and NesneTipi='" + m_strNesneTipi.ToString().Replace("'", "''") + "' and NesneID=" + m_lngNesneID.ToString() + " and VeriTipi='" + m_strVeriTipi.ToString().Replace("'", "''") + "' and SiraNo=" + m_intSiraNo.ToString());
+            if (result.Error != null) throw result.Error;
         }
 
         public ResultInfo Load(SqlConnection scn, SqlTransaction trn, string SqlWhere)
@@ -359,7 +360,7 @@ namespace priraTia
             dr["NesneID"] = m_lngNesneID;
             dr["VeriTipi"] = m_strVeriTipi;
             dr["SiraNo"] = m_intSiraNo; 
-            dr["Veri"] = m_bytVeri;
+            dr["Veri"] = (object)m_bytVeri ?? DBNull.Value;
             dr["DosyaIsmi"] = m_strDosyaIsmi;
             dr["Aciklama"] = m_strAciklama;
             dr["TaslakKodu"] = m_strTaslakKodu;
@@ -501,17 +502,19 @@ namespace priraTia
             m_bytVeri = null;
             FileInfo fi = new FileInfo(FilePath);
             long numBytes = fi.Length;
-            BinaryReader br = new BinaryReader((new FileStream(FilePath, FileMode.Open, FileAccess.Read)));
-            m_bytVeri = br.ReadBytes((int)numBytes);
-            br.Close();
+            using (BinaryReader br = new BinaryReader((new FileStream(FilePath, FileMode.Open, FileAccess.Read))))
+            {
+                m_bytVeri = br.ReadBytes((int)numBytes);
+            }
         }
         public void SaveToFile(string FilePath)
         {
             if (m_bytVeri == null) return;
-            FileStream fs = new FileStream(FilePath, FileMode.CreateNew, FileAccess.Write);
-            fs.Write(m_bytVeri, 0, m_bytVeri.Length);
-            fs.Flush();
-            fs.Close();
+            using (FileStream fs = new FileStream(FilePath, FileMode.CreateNew, FileAccess.Write))
+            {
+                fs.Write(m_bytVeri, 0, m_bytVeri.Length);
+                fs.Flush();
+            }
         }
     }
 }

@@ -51,7 +51,8 @@ namespace priraTia
 		{
       Init();
 		  m_strDizaynKodu		=DizaynKodu;
-			Load(scn,trn,"DizaynKodu='"+m_strDizaynKodu.ToString().Replace("'","''")+"'");
+			ResultInfo result = Load(scn,trn,"DizaynKodu='"+m_strDizaynKodu.ToString().Replace("'","''")+"'");
+			if (result.Error != null) throw result.Error;
 		}
 		/// <summary>
 		/// Load EvrakDizayn by table keys

@@ -281,6 +281,9 @@ namespace priraTia
 			{
 				m_dblMiktar2 = value;
 				m_dblMiktar2 = Araclar.SayiYuvarla(m_dblMiktar2,m_intOndalikMiktar2);
+				m_dblIskontoYuzde = 0;
+				IskontoHesapla();
+				TutarHesapla();
 			}
 		}
 		#endregion	
@@ -333,6 +336,7 @@ namespace priraTia
 				if(m_strParaBirimi == "TL")
 				{
 					m_dblKur = 1;
+					IskontoHesapla();
 					TutarHesapla();
 				}
 			}
@@ -351,6 +355,7 @@ namespace priraTia
 			{
 				m_dblKur = value;
 				m_dblKur = Araclar.SayiYuvarla(m_dblKur,m_intOndalikKur);
+				IskontoHesapla();
 				TutarHesapla();
 			}
 		}
@@ -494,6 +499,7 @@ namespace priraTia
 			set	
 			{
 				m_dblKDVYuzde = value;
+				IskontoHesapla();
 				TutarHesapla();
 			}
 		}
@@ -510,6 +516,7 @@ namespace priraTia
 			set	
 			{
 				m_blnKDVDahil = value;
+				IskontoHesapla();
 				TutarHesapla();
 			}
 		}
@@ -1352,12 +1359,13 @@ namespace priraTia
 			// The key values are embedded as literal text, with quotes doubled for the strings.
 			// The date format has to match the one Save and Delete send as parameters, or the same
 			// line will not be found.
-			Load(scn,trn,
+			ResultInfo result = Load(scn,trn,
 					"EvrakTip='" + m_strEvrakTip.ToString().Replace("'","''") + "'"
 					+ " and EvrakTarih='" + m_dtmEvrakTarih.ToString("yyyy-MM-dd HH:mm:ss") + "'"
 					+ " and EvrakSeriNo='" + m_strEvrakSeriNo.ToString().Replace("'","''") + "'"
 					+ " and SatirNo=" + m_intSatirNo.ToString()
 				);
+			if (result.Error != null) throw result.Error;
 		}
 
 		/// <summary>

@@ -277,7 +277,8 @@ namespace priraTia
             m_dtmEvrakTarih = EvrakTarih;
             m_strEvrakSeriNo = EvrakSeriNo;
             m_intSatirNo = SatirNo;
-            Load(scn, trn, "EvrakTip='" + m_strEvrakTip.ToString().Replace("'", "''") + "' and EvrakTarih='" + m_dtmEvrakTarih.ToString("yyyy-MM-dd HH:mm:ss") + "' and EvrakSeriNo='" + m_strEvrakSeriNo.ToString().Replace("'", "''") + "' and SatirNo=" + m_intSatirNo.ToString());
+            ResultInfo result = Load(scn, trn, "EvrakTip='" + m_strEvrakTip.ToString().Replace("'", "''") + "' and EvrakTarih='" + m_dtmEvrakTarih.ToString("yyyy-MM-dd HH:mm:ss") + "' and EvrakSeriNo='" + m_strEvrakSeriNo.ToString().Replace("'", "''") + "' and SatirNo=" + m_intSatirNo.ToString());
+            if (result.Error != null) throw result.Error;
         }
 
         public ResultInfo Load(SqlConnection scn, SqlTransaction trn, string SqlWhere)

@@ -62,7 +62,8 @@ namespace priraTia
 		{
 			Init();
 			m_strKullaniciAdi = KullaniciAdi;
-			Load(scn, trn, "KullaniciAdi='"+m_strKullaniciAdi.ToString().Replace("'","''")+"'");
+			ResultInfo result = Load(scn, trn, "KullaniciAdi='"+m_strKullaniciAdi.ToString().Replace("'","''")+"'");
+			if (result.Error != null) throw result.Error;
 		}
 
 

@@ -128,7 +128,8 @@ namespace priraTia
 			Init();
 			m_lngKullaniciID = KullaniciID;
 			m_strMenuKodu = MenuKodu;
-			Load(scn, trn, "KullaniciID="+m_lngKullaniciID.ToString()+" and MenuKodu='"+m_strMenuKodu.ToString().Replace("'","''")+"'");
+			ResultInfo result = Load(scn, trn, "KullaniciID="+m_lngKullaniciID.ToString()+" and MenuKodu='"+m_strMenuKodu.ToString().Replace("'","''")+"'");
+			if (result.Error != null) throw result.Error;
 		}
 
 

@@ -79,13 +79,14 @@ namespace priraTia {
 			m_lngKaynakID = KaynakID;
 			m_strHedefTip = HedefTip;
 			m_lngHedefID = HedefID;
-			Load(scn, trn,
+			ResultInfo result = Load(scn, trn,
 			     "Modul='" + m_strModul.ToString().Replace("'", "''") + "'" +
 			     " and KaynakTip='" + m_strKaynakTip.ToString().Replace("'", "''") + "'" +
 			     " and KaynakID=" + m_lngKaynakID.ToString() +
 			     " and HedefTip='" + m_strHedefTip.ToString().Replace("'", "''") + "'" +
 			     " and HedefID=" + m_lngHedefID.ToString()
 			    );
+			if (result.Error != null) throw result.Error;
 		}
 		//Functions
 		public ResultInfo Load(SqlConnection scn, SqlTransaction trn, string SqlWhere) {

@@ -136,12 +136,13 @@ namespace priraTia {
 			m_strNesneTip = NesneTip;
 			m_lngNesneID = NesneID;
 			m_intBilgiNo = BilgiNo;
-			Load(scn, trn,
+			ResultInfo result = Load(scn, trn,
 			     "Modul='" + m_strModul.ToString().Replace("'", "''") + "'" +
 			     " and NesneTip='" + m_strNesneTip.ToString().Replace("'", "''") + "'" +
 			     " and NesneID=" + m_lngNesneID.ToString() +
 			     " and BilgiNo=" + m_intBilgiNo.ToString()
 			    );
+			if (result.Error != null) throw result.Error;
 		}
 		//Functions
 		public ResultInfo Load(SqlConnection scn, SqlTransaction trn, string SqlWhere) {

@@ -134,7 +134,8 @@ namespace priraTia
 			m_strKod3 = Kod3;
 			m_strKod4 = Kod4;
 
-			Load(scn, trn, "IslemKod='" + m_strIslemKod.Replace("'", "''") + "' and StokID=" + m_lngStokID + " and DepoID=" + m_lngDepoID + " and CariID=" + m_lngCariID + " and KaynakTip='" + m_strKaynakTip.Replace("'", "''") + "' and Marka='" + m_strMarka.Replace("'", "''") + "' and Kod1='" + m_strKod1.Replace("'", "''") + "' and Kod2='" + m_strKod2.Replace("'", "''") + "' and Kod3='" + m_strKod3.Replace("'", "''") + "' and Kod4='" + m_strKod4.Replace("'", "''") + "'");
+			ResultInfo result = Load(scn, trn, "IslemKod='" + m_strIslemKod.Replace("'", "''") + "' and StokID=" + m_lngStokID + " and DepoID=" + m_lngDepoID + " and CariID=" + m_lngCariID + " and KaynakTip='" + m_strKaynakTip.Replace("'", "''") + "' and Marka='" + m_strMarka.Replace("'", "''") + "' and Kod1='" + m_strKod1.Replace("'", "''") + "' and Kod2='" + m_strKod2.Replace("'", "''") + "' and Kod3='" + m_strKod3.Replace("'", "''") + "' and Kod4='" + m_strKod4.Replace("'", "''") + "'");
+			if (result.Error != null) throw result.Error;
 		}
 
 		#endregion

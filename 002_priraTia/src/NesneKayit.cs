@@ -88,7 +88,8 @@ namespace priraTia
 			m_strNesneTip = NesneTip;
 			m_lngNesneID = NesneID;
 
-			Load(scn, trn, "KayitTip='" + m_strKayitTip.Replace("'", "''") + "' and NesneTip='" + m_strNesneTip.Replace("'", "''") + "' and NesneID=" + m_lngNesneID);
+			ResultInfo result = Load(scn, trn, "KayitTip='" + m_strKayitTip.Replace("'", "''") + "' and NesneTip='" + m_strNesneTip.Replace("'", "''") + "' and NesneID=" + m_lngNesneID);
+			if (result.Error != null) throw result.Error;
 		}
 
 		#endregion

@@ -62,7 +62,8 @@ namespace priraTia
 			m_strKod					= Kod;
 			// Quotes are doubled so a key containing an apostrophe stays inside the SQL literal.
 			// If no row matches, the object keeps the Init defaults with the given keys.
-			Load(scn, trn, "Modul='" + m_strModul.Replace("'", "''") + "' and Kod='" + m_strKod.Replace("'", "''") + "'");
+			ResultInfo result = Load(scn, trn, "Modul='" + m_strModul.Replace("'", "''") + "' and Kod='" + m_strKod.Replace("'", "''") + "'");
+			if (result.Error != null) throw result.Error;
 		}
 
 

@@ -107,7 +107,8 @@ namespace priraTia
 			m_strKod					= Kod;
 			// Quotes are doubled so a Kod containing an apostrophe stays inside the SQL literal. A
 			// missing row leaves the Init defaults with this Kod and ID 0.
-			Load(scn, trn, "Kod='" + m_strKod.Replace("'", "''") + "'");
+			ResultInfo result = Load(scn, trn, "Kod='" + m_strKod.Replace("'", "''") + "'");
+			if (result.Error != null) throw result.Error;
 		}
 
 
