@@ -173,6 +173,12 @@ namespace Tests
 				TelneLorDb.Ok(bayat.Delete(scn, trn), "1");
 				TelneLorDb.Ok(l.Load(scn, trn, "Firma='F3'", ""), "1");
 				Assert.False(l[0].BayatStok);
+
+				// A login that reads dates day first still finds the price it saved.
+				new SqlCommand("SET DATEFORMAT dmy", scn, trn).ExecuteNonQuery();
+				StokFiyat mart = new StokFiyat("F3", 1, 2, 30, 0, 9, false, "ADET", new DateTime(2024, 3, 5), bit, "TL");
+				TelneLorDb.Ok(mart.Save(scn, trn), "DB.SqlInsert");
+				TelneLorDb.Ok(mart.Save(scn, trn), "DB.SqlUpdate");
 			}
 		}
 
@@ -283,6 +289,12 @@ namespace Tests
 				Assert.Equal(4.0, l[t1.ID].Miktar2);
 				Assert.Null(l[t2.ID + 1]);
 				TelneLorDb.Ok(t2.Delete(scn, trn), "1");
+
+				// An ID that no row has is replaced by the identity of the row that Save inserts.
+				StokTeslimat yeni = new StokTeslimat(scn, trn, t2.ID + 100);
+				yeni.Firma = "F6B";
+				TelneLorDb.Ok(yeni.Save(scn, trn), "DB.SqlInsert");
+				Assert.Equal(t2.ID + 1, yeni.ID);
 			}
 		}
 	}
@@ -339,6 +351,11 @@ namespace Tests
 				TelneLorDb.Ok(k2.Save(scn, trn), "DB.SqlInsert");
 				Assert.True(k1.ID > 0);
 				Assert.Equal(k1.ID + 1, k2.ID);
+				// Saved again without its ID, a line takes the stored row's ID, not the session's last identity.
+				TelneLorDb.Ok(TelneLorDb.Kalem("F8B", "KIOSK", 1, zaman, 1).Save(scn, trn), "DB.SqlInsert");
+				IslemKalem ayni = TelneLorDb.Kalem("F8", "KIOSK", 1, zaman, 2);
+				TelneLorDb.Ok(ayni.Save(scn, trn), "DB.SqlUpdate");
+				Assert.Equal(k2.ID, ayni.ID);
 
 				// The key's time matches to the second: .900 of the same second finds the line, the next second does not.
 				IslemKalem y = new IslemKalem(scn, trn, "F8", "KIOSK", 1, 7, zaman.AddMilliseconds(650), "SAT", 1);

@@ -403,6 +403,7 @@ namespace telneLor
 
             SqlRdr.Close();
             SqlRdr.Dispose();
+            cmd.Dispose();
 
             return new ResultInfo(true, strName, null);
         }
@@ -471,7 +472,7 @@ namespace telneLor
             row["NesneID"] = m_lngNesneID;
             row["VeriTipi"] = m_strVeriTipi;
             row["SiraNo"] = m_intSiraNo;
-            row["Veri"] = m_byaVeri;
+            row["Veri"] = (object)m_byaVeri ?? DBNull.Value;
             row["DosyaIsmi"] = m_strDosyaIsmi;
             row["Aciklama"] = m_strAciklama;
             row["TaslakKodu"] = m_strTaslakKodu;

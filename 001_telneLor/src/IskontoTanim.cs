@@ -217,6 +217,7 @@ namespace telneLor
 			}
 			dr.Close();
 			dr.Dispose();
+			cmd.Dispose();
 			return new ResultInfo(true, strMsg, null);
 		}
 

@@ -144,8 +144,8 @@ namespace telneLor
         public IslemKalem(long ID, string Firma, string KaynakTip, long KaynakID, long KullaniciID, System.DateTime IslemZamani, string IslemKod, int KalemNo)
         {
             Init();
-            // Sets the key fields and ID without reading the database. Save then queries
-            // @@IDENTITY only when this ID is zero.
+            // Sets the key fields and ID without reading the database. Save reads the ID back from
+            // @@IDENTITY when it inserts.
             m_lngID = ID;
             m_strFirma = Firma;
             m_strKaynakTip = KaynakTip;
@@ -166,7 +166,7 @@ namespace telneLor
             m_dtmIslemZamani = IslemZamani;
             m_strIslemKod = IslemKod;
             m_intKalemNo = KalemNo;
-            priraTia.ResultInfo result = Load(scn, trn, "Firma='" + SqlText(m_strFirma.ToString()) + "' and KaynakTip='" + SqlText(m_strKaynakTip.ToString()) + "' and KaynakID=" + m_lngKaynakID.ToString() + " and KullaniciID=" + m_lngKullaniciID.ToString() + " and datediff(second,IslemZamani,'" + m_dtmIslemZamani.ToString("yyyy-MM-dd HH:mm:ss") + "')=0 and IslemKod='" + SqlText(m_strIslemKod.ToString()) + "' and KalemNo=" + m_intKalemNo.ToString());
+            priraTia.ResultInfo result = Load(scn, trn, "Firma='" + SqlText(m_strFirma.ToString()) + "' and KaynakTip='" + SqlText(m_strKaynakTip.ToString()) + "' and KaynakID=" + m_lngKaynakID.ToString() + " and KullaniciID=" + m_lngKullaniciID.ToString() + " and datediff(second,IslemZamani,'" + m_dtmIslemZamani.ToString("yyyy-MM-ddTHH:mm:ss") + "')=0 and IslemKod='" + SqlText(m_strIslemKod.ToString()) + "' and KalemNo=" + m_intKalemNo.ToString());
             if (result.Error != null) throw result.Error;
         }
 
@@ -1616,7 +1616,7 @@ namespace telneLor
             // row was loaded, Save targets a different row or inserts a new one. IslemZamani
             // matches when datediff in seconds is zero, so fractions of a second are ignored:
             // 10:15:30.250 and 10:15:30.900 match, but 10:15:30.900 and 10:15:31.100 do not.
-            SqlDataAdapter adp = new SqlDataAdapter("select * from IslemKalem where Firma=@Firma and KaynakTip=@KaynakTip and KaynakID=" + m_lngKaynakID.ToString() + " and KullaniciID=" + m_lngKullaniciID.ToString() + " and datediff(second,IslemZamani,'" + m_dtmIslemZamani.ToString("yyyy-MM-dd HH:mm:ss") + "')=0 and IslemKod=@IslemKod and KalemNo=" + m_intKalemNo.ToString(), scn);
+            SqlDataAdapter adp = new SqlDataAdapter("select * from IslemKalem where Firma=@Firma and KaynakTip=@KaynakTip and KaynakID=" + m_lngKaynakID.ToString() + " and KullaniciID=" + m_lngKullaniciID.ToString() + " and datediff(second,IslemZamani,'" + m_dtmIslemZamani.ToString("yyyy-MM-ddTHH:mm:ss") + "')=0 and IslemKod=@IslemKod and KalemNo=" + m_intKalemNo.ToString(), scn);
             adp.SelectCommand.Parameters.AddWithValue("@Firma", m_strFirma.ToString());
             adp.SelectCommand.Parameters.AddWithValue("@KaynakTip", m_strKaynakTip.ToString());
             adp.SelectCommand.Parameters.AddWithValue("@IslemKod", m_strIslemKod.ToString());
@@ -1659,6 +1659,10 @@ namespace telneLor
                 // Only the first matching row is updated. Any further rows with the same key are
                 // left alone.
                 dtrw = dttbl.Rows[0];
+                if (m_lngID == 0)
+                {
+                    m_lngID = (long)dtrw["ID"];
+                }
                 // These old values are taken from the database row, not from the object's fields,
                 // so they reflect what was stored even if this object was never loaded.
                 if (dtrw["Birim1"] != DBNull.Value)
@@ -1785,10 +1789,10 @@ namespace telneLor
             cmb.Dispose();
             adp.Dispose();
             oIdnty = null;
-            // @@IDENTITY is read only when the object has no ID yet, and on the same connection
-            // and transaction as the insert. It returns the last identity value created in this
-            // session, whatever table produced it.
-            if (m_lngID == 0)
+            // @@IDENTITY is read after an insert (an update took a missing ID from the stored row
+            // above), on the same connection and transaction as the insert. It returns the last
+            // identity value created in this session, whatever table produced it.
+            if (!blnRcrdFnd)
             {
                 SqlCommand cmd = new SqlCommand("select @@IDENTITY", scn, trn);
                 try
@@ -1826,7 +1830,7 @@ namespace telneLor
             int intRcrdAffctd = 0;
             // The delete uses the same natural key and seconds-level time match as Save, so it
             // removes every row that matches it, not only the one with this object's ID.
-            SqlCommand cmd = new SqlCommand("delete from IslemKalem where Firma=@Firma and KaynakTip=@KaynakTip and KaynakID=" + m_lngKaynakID.ToString() + " and KullaniciID=" + m_lngKullaniciID.ToString() + " and datediff(second,IslemZamani,'" + m_dtmIslemZamani.ToString("yyyy-MM-dd HH:mm:ss") + "')=0 and IslemKod=@IslemKod and KalemNo=" + m_intKalemNo.ToString(), scn, trn);
+            SqlCommand cmd = new SqlCommand("delete from IslemKalem where Firma=@Firma and KaynakTip=@KaynakTip and KaynakID=" + m_lngKaynakID.ToString() + " and KullaniciID=" + m_lngKullaniciID.ToString() + " and datediff(second,IslemZamani,'" + m_dtmIslemZamani.ToString("yyyy-MM-ddTHH:mm:ss") + "')=0 and IslemKod=@IslemKod and KalemNo=" + m_intKalemNo.ToString(), scn, trn);
             cmd.Parameters.AddWithValue("@Firma", m_strFirma.ToString());
             cmd.Parameters.AddWithValue("@KaynakTip", m_strKaynakTip.ToString());
             cmd.Parameters.AddWithValue("@IslemKod", m_strIslemKod.ToString());
@@ -1851,7 +1855,7 @@ namespace telneLor
             IslemKalemList lst = new IslemKalemList();
             // The string key values are quoted with SqlText because this filter is built as text,
             // while Save and Delete pass the same values as parameters.
-            lst.Load(scn, trn, "Firma='" + SqlText(m_strFirma) + "' and KaynakTip='" + SqlText(m_strKaynakTip.ToString()) + "' and KaynakID=" + m_lngKaynakID.ToString() + " and KullaniciID=" + m_lngKullaniciID.ToString() + " and datediff(second,IslemZamani,'" + m_dtmIslemZamani.ToString("yyyy-MM-dd HH:mm:ss") + "')=0 and IslemKod='" + SqlText(m_strIslemKod.ToString()) + "'", "KalemNo");
+            lst.Load(scn, trn, "Firma='" + SqlText(m_strFirma) + "' and KaynakTip='" + SqlText(m_strKaynakTip.ToString()) + "' and KaynakID=" + m_lngKaynakID.ToString() + " and KullaniciID=" + m_lngKullaniciID.ToString() + " and datediff(second,IslemZamani,'" + m_dtmIslemZamani.ToString("yyyy-MM-ddTHH:mm:ss") + "')=0 and IslemKod='" + SqlText(m_strIslemKod.ToString()) + "'", "KalemNo");
             int intKNS = 1;
             int intTR = 0;
             SqlCommand cmd = new SqlCommand("", scn, trn);

@@ -287,6 +287,7 @@ namespace telneLor
 			}
 			dr.Close();
 			dr.Dispose();
+			cmd.Dispose();
 			return new ResultInfo(true, intResult, null);
 		}
 		/// <summary>

@@ -86,6 +86,7 @@ namespace telneLor
 
 			drd.Close();
 			drd.Dispose();
+			scm.Dispose();
 
 			return new ResultInfo(true, strR, null);
 		}

@@ -199,12 +199,12 @@ namespace telneLor
 
 			if ( BayatStok == true ) 
 			{
-				ResultInfo result = Load( scn, trn, "Firma='"+m_strFirma.Replace("'", "''")+"' and IslemTipi="+m_intIslemTipi.ToString()+" and ListeNo="+m_intListeNo.ToString()+" and VadeGun="+m_intVadeGun.ToString()+" and CariID="+m_lngCariID.ToString()+" and StokID="+m_lngStokID.ToString()+" and StokBirim='"+m_strStokBirim.Replace("'", "''")+"' and Baslangic='"+m_dtmBaslangic.ToString("yyyy-MM-dd HH:mm:ss")+"' and Bitis='"+m_dtmBitis.ToString("yyyy-MM-dd HH:mm:ss")+"' and ParaBirimi='"+m_strParaBirimi.Replace("'", "''")+"' and BayatStok=1" );
+				ResultInfo result = Load( scn, trn, "Firma='"+m_strFirma.Replace("'", "''")+"' and IslemTipi="+m_intIslemTipi.ToString()+" and ListeNo="+m_intListeNo.ToString()+" and VadeGun="+m_intVadeGun.ToString()+" and CariID="+m_lngCariID.ToString()+" and StokID="+m_lngStokID.ToString()+" and StokBirim='"+m_strStokBirim.Replace("'", "''")+"' and Baslangic='"+m_dtmBaslangic.ToString("yyyy-MM-ddTHH:mm:ss")+"' and Bitis='"+m_dtmBitis.ToString("yyyy-MM-ddTHH:mm:ss")+"' and ParaBirimi='"+m_strParaBirimi.Replace("'", "''")+"' and BayatStok=1" );
 				if (result.Error != null) throw result.Error;
 			}
 			else // ( BayatStok == false )
 			{
-				Load( scn, trn, "Firma='"+m_strFirma.Replace("'", "''")+"' and IslemTipi="+m_intIslemTipi.ToString()+" and ListeNo="+m_intListeNo.ToString()+" and VadeGun="+m_intVadeGun.ToString()+" and CariID="+m_lngCariID.ToString()+" and StokID="+m_lngStokID.ToString()+" and StokBirim='"+m_strStokBirim.Replace("'", "''")+"' and Baslangic='"+m_dtmBaslangic.ToString("yyyy-MM-dd HH:mm:ss")+"' and Bitis='"+m_dtmBitis.ToString("yyyy-MM-dd HH:mm:ss")+"' and ParaBirimi='"+m_strParaBirimi.Replace("'", "''")+"' and BayatStok=0" );
+				Load( scn, trn, "Firma='"+m_strFirma.Replace("'", "''")+"' and IslemTipi="+m_intIslemTipi.ToString()+" and ListeNo="+m_intListeNo.ToString()+" and VadeGun="+m_intVadeGun.ToString()+" and CariID="+m_lngCariID.ToString()+" and StokID="+m_lngStokID.ToString()+" and StokBirim='"+m_strStokBirim.Replace("'", "''")+"' and Baslangic='"+m_dtmBaslangic.ToString("yyyy-MM-ddTHH:mm:ss")+"' and Bitis='"+m_dtmBitis.ToString("yyyy-MM-ddTHH:mm:ss")+"' and ParaBirimi='"+m_strParaBirimi.Replace("'", "''")+"' and BayatStok=0" );
 			}
 		}
 		#endregion
@@ -295,7 +295,7 @@ namespace telneLor
 
 			}
 			else { strResult = "Data.NotFound"; }
-			dr.Close();  dr.Dispose();
+			dr.Close();  dr.Dispose();  cmd.Dispose();
 			return new ResultInfo(true, strResult);
 		} // public ResultInfo Load()
 		#endregion
@@ -306,7 +306,7 @@ namespace telneLor
 			string strResult="";
 			bool update = false;
 
-			SqlDataAdapter da =  new SqlDataAdapter("select * from StokFiyat where Firma='"+m_strFirma.Replace("'", "''")+"' and IslemTipi="+m_intIslemTipi.ToString()+" and ListeNo="+m_intListeNo.ToString()+" and VadeGun="+m_intVadeGun.ToString()+" and CariID="+m_lngCariID.ToString()+" and StokID="+m_lngStokID.ToString()+" and StokBirim='"+m_strStokBirim.Replace("'", "''")+"' and Baslangic='"+m_dtmBaslangic.ToString("yyyy-MM-dd HH:mm:ss")+"' and Bitis='"+m_dtmBitis.ToString("yyyy-MM-dd HH:mm:ss")+"' and ParaBirimi='"+m_strParaBirimi.Replace("'", "''")+"'"+(m_blnBayatStok==true ? " and BayatStok=1" : " and BayatStok=0"), scn );
+			SqlDataAdapter da =  new SqlDataAdapter("select * from StokFiyat where Firma='"+m_strFirma.Replace("'", "''")+"' and IslemTipi="+m_intIslemTipi.ToString()+" and ListeNo="+m_intListeNo.ToString()+" and VadeGun="+m_intVadeGun.ToString()+" and CariID="+m_lngCariID.ToString()+" and StokID="+m_lngStokID.ToString()+" and StokBirim='"+m_strStokBirim.Replace("'", "''")+"' and Baslangic='"+m_dtmBaslangic.ToString("yyyy-MM-ddTHH:mm:ss")+"' and Bitis='"+m_dtmBitis.ToString("yyyy-MM-ddTHH:mm:ss")+"' and ParaBirimi='"+m_strParaBirimi.Replace("'", "''")+"'"+(m_blnBayatStok==true ? " and BayatStok=1" : " and BayatStok=0"), scn );
 			SqlCommandBuilder cb = new SqlCommandBuilder(da);
 			da.SelectCommand.Transaction = trn;
 			DataTable dt = new DataTable();
@@ -367,7 +367,7 @@ namespace telneLor
 		{
 			int intCount = 0;
 
-			string strWhere = "delete from StokFiyat where Firma='"+m_strFirma.Replace("'", "''")+"' and IslemTipi="+m_intIslemTipi.ToString()+" and ListeNo="+m_intListeNo.ToString()+" and VadeGun="+m_intVadeGun.ToString()+" and CariID="+m_lngCariID.ToString()+" and StokID="+m_lngStokID.ToString()+" and StokBirim='"+m_strStokBirim.Replace("'", "''")+"' and Baslangic='"+m_dtmBaslangic.ToString("yyyy-MM-dd HH:mm:ss")+"' and Bitis='"+m_dtmBitis.ToString("yyyy-MM-dd HH:mm:ss")+"' and ParaBirimi='"+m_strParaBirimi.Replace("'", "''")+"'";
+			string strWhere = "delete from StokFiyat where Firma='"+m_strFirma.Replace("'", "''")+"' and IslemTipi="+m_intIslemTipi.ToString()+" and ListeNo="+m_intListeNo.ToString()+" and VadeGun="+m_intVadeGun.ToString()+" and CariID="+m_lngCariID.ToString()+" and StokID="+m_lngStokID.ToString()+" and StokBirim='"+m_strStokBirim.Replace("'", "''")+"' and Baslangic='"+m_dtmBaslangic.ToString("yyyy-MM-ddTHH:mm:ss")+"' and Bitis='"+m_dtmBitis.ToString("yyyy-MM-ddTHH:mm:ss")+"' and ParaBirimi='"+m_strParaBirimi.Replace("'", "''")+"'";
 			if ( m_blnBayatStok ) { strWhere+=" and BayatStok=1"; } else { strWhere+=" and BayatStok=0"; }
 
 			SqlCommand cmd = new SqlCommand(strWhere, scn, trn);

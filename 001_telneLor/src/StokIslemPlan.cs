@@ -184,7 +184,7 @@ namespace telneLor
 
 			}
 			else { strResult = "Data.NotFound"; }
-			dr.Close();  dr.Dispose();
+			dr.Close();  dr.Dispose();  cmd.Dispose();
 			return new ResultInfo(true, strResult);
 		} // public ResultInfo Load()
 		#endregion

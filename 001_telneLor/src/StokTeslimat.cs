@@ -334,9 +334,8 @@ namespace telneLor {
     cmdID.Connection = scn;
     cmdID.Transaction = trn;
     cmdID.CommandType = CommandType.Text;
-    // The identity is read back only when the object started with ID 0. Any other ID is kept as it
-    // is.
-    if (m_lngID == 0) {
+    // The identity is read back after every insert. An update keeps the ID it found.
+    if (!blnUpdate) {
       // @@IDENTITY returns the last identity value made in this session in any scope. An insert
       // trigger that writes to another identity table would change the value read here.
       cmdID.CommandText = "select @@IDENTITY";

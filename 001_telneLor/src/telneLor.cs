@@ -444,6 +444,7 @@ namespace telneLor
 
 			dtrIn.Close();
 			dtrIn.Dispose();
+			cmd.Dispose();
 			LoadUnits(scn,trn);
 			LoadBarcodes(scn,trn);
 			LoadCriterias(scn,trn);

@@ -1357,11 +1357,11 @@ namespace priraTia
 			m_strEvrakSeriNo		= EvrakSeriNo;
 			m_intSatirNo			= SatirNo;
 			// The key values are embedded as literal text, with quotes doubled for the strings.
-			// The date format has to match the one Save and Delete send as parameters, or the same
-			// line will not be found.
+			// The date is written to the second in the form that reads the same under every
+			// DATEFORMAT; Save and Delete send it as a datetime parameter.
 			ResultInfo result = Load(scn,trn,
 					"EvrakTip='" + m_strEvrakTip.ToString().Replace("'","''") + "'"
-					+ " and EvrakTarih='" + m_dtmEvrakTarih.ToString("yyyy-MM-dd HH:mm:ss") + "'"
+					+ " and EvrakTarih='" + m_dtmEvrakTarih.ToString("yyyy-MM-ddTHH:mm:ss") + "'"
 					+ " and EvrakSeriNo='" + m_strEvrakSeriNo.ToString().Replace("'","''") + "'"
 					+ " and SatirNo=" + m_intSatirNo.ToString()
 				);
@@ -1492,9 +1492,8 @@ namespace priraTia
 			
 			SqlDataAdapter sda = new SqlDataAdapter("select * from EvrakKalem where EvrakTip=@EvrakTip and EvrakTarih=@EvrakTarih and EvrakSeriNo=@EvrakSeriNo and SatirNo=@SatirNo",scn);
 			sda.SelectCommand.Parameters.AddWithValue("@EvrakTip",m_strEvrakTip.ToString());
-			// The date is sent as formatted text with no milliseconds, so lines are matched to the
-			// second.
-			sda.SelectCommand.Parameters.AddWithValue("@EvrakTarih",m_dtmEvrakTarih.ToString("yyyy-MM-dd HH:mm:ss"));
+			// The date is sent as a datetime parameter, which no DATEFORMAT of the login can misread.
+			sda.SelectCommand.Parameters.AddWithValue("@EvrakTarih",m_dtmEvrakTarih);
 			sda.SelectCommand.Parameters.AddWithValue("@EvrakSeriNo",m_strEvrakSeriNo.ToString());
 			sda.SelectCommand.Parameters.AddWithValue("@SatirNo",m_intSatirNo);
 			SqlCommandBuilder scb = new SqlCommandBuilder(sda);
@@ -1696,7 +1695,7 @@ namespace priraTia
 				+ " and SatirNo=@SatirNo"
 				,scn,trn);
 			scmd.Parameters.AddWithValue("@EvrakTip",m_strEvrakTip.ToString());
-			scmd.Parameters.AddWithValue("@EvrakTarih",m_dtmEvrakTarih.ToString("yyyy-MM-dd HH:mm:ss"));
+			scmd.Parameters.AddWithValue("@EvrakTarih",m_dtmEvrakTarih);
 			scmd.Parameters.AddWithValue("@EvrakSeriNo",m_strEvrakSeriNo.ToString());
 			scmd.Parameters.AddWithValue("@SatirNo",m_intSatirNo);
 			try

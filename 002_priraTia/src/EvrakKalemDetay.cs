@@ -277,7 +277,7 @@ namespace priraTia
             m_dtmEvrakTarih = EvrakTarih;
             m_strEvrakSeriNo = EvrakSeriNo;
             m_intSatirNo = SatirNo;
-            ResultInfo result = Load(scn, trn, "EvrakTip='" + m_strEvrakTip.ToString().Replace("'", "''") + "' and EvrakTarih='" + m_dtmEvrakTarih.ToString("yyyy-MM-dd HH:mm:ss") + "' and EvrakSeriNo='" + m_strEvrakSeriNo.ToString().Replace("'", "''") + "' and SatirNo=" + m_intSatirNo.ToString());
+            ResultInfo result = Load(scn, trn, "EvrakTip='" + m_strEvrakTip.ToString().Replace("'", "''") + "' and EvrakTarih='" + m_dtmEvrakTarih.ToString("yyyy-MM-ddTHH:mm:ss") + "' and EvrakSeriNo='" + m_strEvrakSeriNo.ToString().Replace("'", "''") + "' and SatirNo=" + m_intSatirNo.ToString());
             if (result.Error != null) throw result.Error;
         }
 
@@ -434,7 +434,7 @@ namespace priraTia
         {
             String rsltstr = "";
             bool bFound = false;
-            String sql = "select * from EvrakKalemDetay where EvrakTip='" + m_strEvrakTip.ToString().Replace("'", "''") + "' and EvrakTarih='" + m_dtmEvrakTarih.ToString("yyyy-MM-dd HH:mm:ss") + "' and EvrakSeriNo='" + m_strEvrakSeriNo.ToString().Replace("'", "''") + "' and SatirNo=" + m_intSatirNo.ToString();
+            String sql = "select * from EvrakKalemDetay where EvrakTip='" + m_strEvrakTip.ToString().Replace("'", "''") + "' and EvrakTarih='" + m_dtmEvrakTarih.ToString("yyyy-MM-ddTHH:mm:ss") + "' and EvrakSeriNo='" + m_strEvrakSeriNo.ToString().Replace("'", "''") + "' and SatirNo=" + m_intSatirNo.ToString();
             SqlDataAdapter sdaDb = new SqlDataAdapter(sql, scn);
             SqlCommandBuilder scbDb = new SqlCommandBuilder(sdaDb);
             sdaDb.SelectCommand.Transaction = trn;
@@ -520,7 +520,7 @@ namespace priraTia
         public ResultInfo Delete(SqlConnection scn, SqlTransaction trn)
         {
             int intAffected = 0;
-            SqlCommand scmDb = new SqlCommand("delete from EvrakKalemDetay where EvrakTip='" + m_strEvrakTip.ToString().Replace("'", "''") + "' and EvrakTarih='" + m_dtmEvrakTarih.ToString("yyyy-MM-dd HH:mm:ss") + "' and EvrakSeriNo='" + m_strEvrakSeriNo.ToString().Replace("'", "''") + "' and SatirNo=" + m_intSatirNo.ToString(), scn, trn);
+            SqlCommand scmDb = new SqlCommand("delete from EvrakKalemDetay where EvrakTip='" + m_strEvrakTip.ToString().Replace("'", "''") + "' and EvrakTarih='" + m_dtmEvrakTarih.ToString("yyyy-MM-ddTHH:mm:ss") + "' and EvrakSeriNo='" + m_strEvrakSeriNo.ToString().Replace("'", "''") + "' and SatirNo=" + m_intSatirNo.ToString(), scn, trn);
             try
             {
                 intAffected = scmDb.ExecuteNonQuery();

@@ -26,7 +26,7 @@ namespace priraTia
 			this.m_strDoviz=Doviz;
 			this.m_dtmTarih=Tarih;
 			this.m_strKaynak=Kaynak;
-			ResultInfo result = this.Load(scn,trn,"Doviz='"+m_strDoviz.ToString().Replace("'","''")+"' and Tarih='"+m_dtmTarih.ToString("yyyy-MM-dd HH:mm:ss")+"' and Kaynak='"+m_strKaynak.ToString().Replace("'","''")+"'");
+			ResultInfo result = this.Load(scn,trn,"Doviz='"+m_strDoviz.ToString().Replace("'","''")+"' and Tarih='"+m_dtmTarih.ToString("yyyy-MM-ddTHH:mm:ss")+"' and Kaynak='"+m_strKaynak.ToString().Replace("'","''")+"'");
 			if (result.Error != null) throw result.Error;
 		}
 

@@ -12,7 +12,7 @@ namespace priraTia
 		{
 			string strTransactionDescription="";
 			bool boolUpdate=false;
-			SqlDataAdapter sda=new SqlDataAdapter("select * from GunlukKur where Doviz='"+m_strDoviz.ToString().Replace("'","''")+"' and Tarih='"+m_dtmTarih.ToString("yyyy-MM-dd HH:mm:ss")+"' and Kaynak='"+m_strKaynak.ToString().Replace("'","''")+"'",scn);
+			SqlDataAdapter sda=new SqlDataAdapter("select * from GunlukKur where Doviz='"+m_strDoviz.ToString().Replace("'","''")+"' and Tarih='"+m_dtmTarih.ToString("yyyy-MM-ddTHH:mm:ss")+"' and Kaynak='"+m_strKaynak.ToString().Replace("'","''")+"'",scn);
 			SqlCommandBuilder scb = new SqlCommandBuilder(sda);
 			sda.SelectCommand.Transaction=trn;
 			DataTable dt=new DataTable();

@@ -17,7 +17,7 @@ namespace priraTia
 		public ResultInfo Delete(SqlConnection scn,SqlTransaction trn)
 		{
 			int intEtkilenenSatir=0;
-			SqlCommand cmd=new SqlCommand("delete from GunlukKur where Doviz='"+m_strDoviz.ToString().Replace("'","''")+"' and Tarih='"+m_dtmTarih.ToString("yyyy-MM-dd HH:mm:ss")+"' and Kaynak='"+m_strKaynak.ToString().Replace("'","''")+"'",scn,trn);
+			SqlCommand cmd=new SqlCommand("delete from GunlukKur where Doviz='"+m_strDoviz.ToString().Replace("'","''")+"' and Tarih='"+m_dtmTarih.ToString("yyyy-MM-ddTHH:mm:ss")+"' and Kaynak='"+m_strKaynak.ToString().Replace("'","''")+"'",scn,trn);
 			try { intEtkilenenSatir = cmd.ExecuteNonQuery(); }
 			catch (SqlException SqlError)
 			{

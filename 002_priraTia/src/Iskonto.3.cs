@@ -29,7 +29,7 @@ namespace priraTia
 			this.m_intIskontoNo=IskontoNo;
 			this.m_dtmBaslangic=Baslangic;
 			this.m_dtmBitis=Bitis;
-			ResultInfo result = this.Load(scn,trn,"IslemTipi="+m_intIslemTipi.ToString()+" and IskontoNo="+m_intIskontoNo.ToString()+" and Baslangic='"+m_dtmBaslangic.ToString("yyyy-MM-dd HH:mm:ss")+"' and Bitis='"+m_dtmBitis.ToString("yyyy-MM-dd HH:mm:ss")+"'");
+			ResultInfo result = this.Load(scn,trn,"IslemTipi="+m_intIslemTipi.ToString()+" and IskontoNo="+m_intIskontoNo.ToString()+" and Baslangic='"+m_dtmBaslangic.ToString("yyyy-MM-ddTHH:mm:ss")+"' and Bitis='"+m_dtmBitis.ToString("yyyy-MM-ddTHH:mm:ss")+"'");
 			if (result.Error != null) throw result.Error;
 		}
 

@@ -12,7 +12,7 @@ namespace priraTia
 		{
 			string strTransactionDescription="";
 			bool boolUpdate=false;
-			SqlDataAdapter sda=new SqlDataAdapter("select * from Iskonto where IslemTipi="+m_intIslemTipi.ToString()+" and IskontoNo="+m_intIskontoNo.ToString()+" and Baslangic='"+m_dtmBaslangic.ToString("yyyy-MM-dd HH:mm:ss")+"' and Bitis='"+m_dtmBitis.ToString("yyyy-MM-dd HH:mm:ss")+"'",scn);
+			SqlDataAdapter sda=new SqlDataAdapter("select * from Iskonto where IslemTipi="+m_intIslemTipi.ToString()+" and IskontoNo="+m_intIskontoNo.ToString()+" and Baslangic='"+m_dtmBaslangic.ToString("yyyy-MM-ddTHH:mm:ss")+"' and Bitis='"+m_dtmBitis.ToString("yyyy-MM-ddTHH:mm:ss")+"'",scn);
 			SqlCommandBuilder scb = new SqlCommandBuilder(sda);
 			sda.SelectCommand.Transaction=trn;
 			DataTable dt=new DataTable();

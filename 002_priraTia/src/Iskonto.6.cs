@@ -16,7 +16,7 @@ namespace priraTia
 		public ResultInfo Delete(SqlConnection scn,SqlTransaction trn)
 		{
 			int intEtkilenenSatir=0;
-			SqlCommand cmd=new SqlCommand("delete from Iskonto where IslemTipi="+m_intIslemTipi.ToString()+" and IskontoNo="+m_intIskontoNo.ToString()+" and Baslangic='"+m_dtmBaslangic.ToString("yyyy-MM-dd HH:mm:ss")+"' and Bitis='"+m_dtmBitis.ToString("yyyy-MM-dd HH:mm:ss")+"'",scn,trn);
+			SqlCommand cmd=new SqlCommand("delete from Iskonto where IslemTipi="+m_intIslemTipi.ToString()+" and IskontoNo="+m_intIskontoNo.ToString()+" and Baslangic='"+m_dtmBaslangic.ToString("yyyy-MM-ddTHH:mm:ss")+"' and Bitis='"+m_dtmBitis.ToString("yyyy-MM-ddTHH:mm:ss")+"'",scn,trn);
 			try { intEtkilenenSatir = cmd.ExecuteNonQuery(); }
 			catch (SqlException SqlError)
 			{

@@ -48,7 +48,7 @@ namespace SqlServerStandIn
 		public long LastIdentity;
 		int packetSize = 4096;
 		byte packetId;
-		bool browse, fmtOnly;
+		bool browse, fmtOnly, dmy;
 		readonly MemoryStream outBuf = new MemoryStream();
 		readonly BinaryWriter w;
 		int lastDone = -1; // where the last DONE's status is, to clear its "more" bit at the end of a batch
@@ -142,7 +142,7 @@ namespace SqlServerStandIn
 		void Reset()
 		{
 			if (db != null && raw.sqlite3_get_autocommit(db) == 0) raw.sqlite3_exec(db, "ROLLBACK");
-			browse = fmtOnly = false;
+			browse = fmtOnly = dmy = false;
 		}
 
 		void Handle(byte type, byte[] m)
@@ -290,10 +290,11 @@ namespace SqlServerStandIn
 				string opt = set.Groups[1].Value.ToUpperInvariant();
 				if (opt == "FMTONLY") fmtOnly = on;
 				if (opt == "NO_BROWSETABLE") browse = on;
+				if (opt == "DATEFORMAT") dmy = set.Groups[2].Value.Equals("dmy", StringComparison.OrdinalIgnoreCase);
 				return;
 			}
 			List<string> extra = new List<string>();
-			string sql = Sql.Translate(st, extra);
+			string sql = Sql.Translate(st, extra, dmy);
 			List<Col> cols = Query(sql, prms, out List<object[]> rows);
 			foreach (string x in extra) Exec(x);
 			byte token = rpc ? DONEINPROC : DONE;

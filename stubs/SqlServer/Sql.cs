@@ -91,9 +91,13 @@ namespace SqlServerStandIn
 		}
 
 		// Translates one statement to SQLite. A CREATE TABLE may add statements (identity) to extra.
-		public static string Translate(string s, List<string> extra)
+		// Date literals become the stored 'yyyy-MM-dd HH:mm:ss': 'yyyy-MM-ddTHH:mm:ss' reads the same
+		// under every DATEFORMAT, 'yyyy-MM-dd ...' reads as year-day-month under SET DATEFORMAT dmy.
+		public static string Translate(string s, List<string> extra, bool dmy)
 		{
 			if (Regex.IsMatch(s, @"^CREATE\s+TABLE\b", I)) return CreateTable(s, extra);
+			if (dmy) s = Regex.Replace(s, @"'(\d{4})-(\d{2})-(\d{2})( [\d:.]+)?'", "'$1-$3-$2$4'");
+			s = Regex.Replace(s, @"'(\d{4}-\d{2}-\d{2})T([\d:.]+)'", "'$1 $2'");
 			s = Regex.Replace(s, @"\bdatediff\s*\(\s*(\w+)\s*,", "datediff('$1',", I);
 			return Regex.Replace(s, @"@@IDENTITY\b", "last_identity()", I);
 		}
