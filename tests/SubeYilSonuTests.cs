@@ -38,7 +38,7 @@ namespace Tests
 			return string.Join("; ", dt.Rows.Cast<DataRow>().Select(r => string.Join(" ", r.ItemArray.Select(v => v is DateTime d ? d.ToString("yyyy-MM-dd") : v.ToString()))));
 		}
 
-		// Shows the form, picks the firm and branch as a user would and presses Başla; the message box it shows is closed.
+		// Shows the form, picks the firm and branch as a user would, presses Escape, then Başla; the message box it shows is closed.
 		// The WinForms types are reached through dynamic and reflection: the test project does not reference System.Windows.Forms.
 		DataTable Basla(string firma, string sube)
 		{
@@ -59,6 +59,10 @@ namespace Tests
 			control("cbFirma").EditValue = firma;
 			Assert.Equal("MERKEZ SUBE1", items("cbSube"));
 			control("cbSube").EditValue = sube;
+			// Escape starts no transfer.
+			string once = Rows();
+			typeof(frmSubeYilSonu).BaseType.BaseType.GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new[] { Enum.Parse(forms.GetType("System.Windows.Forms.Keys"), "Escape") });
+			Assert.Equal(once, Rows());
 			control("btnBasla").PerformClick();
 			timer.Dispose();
 			DataTable hatalar = control("dtHatalar");

@@ -197,6 +197,7 @@ namespace fennofenSubeYilSonu
 			cbFirma.Location = new Point(193, 278);
 			cbFirma.Name = "cbFirma";
 			cbFirma.Properties.BeginUpdate();
+			cbFirma.Properties.EndUpdate();
 			cbFirma.Size = new Size(84, 20);
 			cbFirma.TabIndex = 12;
 			lblFirma.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Right;
@@ -266,11 +267,11 @@ namespace fennofenSubeYilSonu
 			cbSube.Location = new Point(375, 278);
 			cbSube.Name = "cbSube";
 			cbSube.Properties.BeginUpdate();
+			cbSube.Properties.EndUpdate();
 			cbSube.Size = new Size(134, 20);
 			cbSube.TabIndex = 18;
 			AutoScaleDimensions = new SizeF(6f, 13f);
 			AutoScaleMode = AutoScaleMode.Font;
-			CancelButton = btnBasla;
 			ClientSize = new Size(517, 347);
 			Controls.Add(cbSube);
 			Controls.Add(lblSube);

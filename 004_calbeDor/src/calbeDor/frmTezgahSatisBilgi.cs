@@ -165,12 +165,12 @@ namespace calbeDor
             this.lblStok.Text = "Stok";
             this.lblStokKod.Text = this.icerik.StokKod;
             this.pnlStokResim.BackgroundImage = this.icerik.StokResim();
-            // The font size is the browser height divided by 50, rounded. The stock name goes into
+            // The font size is the browser height divided by 5, rounded. The stock name goes into
             // the HTML as it is.
             this.wbIsim.DocumentText = string.Concat(new string[]
             {
                 "<b><p style =\"text-align:center;font-size:",
-                ((int)Math.Round((double)this.wbIsim.Height / 50.0)).ToString(),
+                ((int)Math.Round((double)this.wbIsim.Height / 5.0)).ToString(),
                 ";letter-spacing:0.2em;\">",
                 this.icerik.StokIsim,
                 "</p></b>"
