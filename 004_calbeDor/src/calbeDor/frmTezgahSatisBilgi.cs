@@ -77,25 +77,23 @@ namespace calbeDor
         public void Yenile()
         {
             this.icerik.Temizle();
-            bool flag = this.icerik.Guncelle();
-            if (flag)
+            if (this.icerik.Guncelle())
             {
                 this.olustur();
                 this.KalemTabloTemizle();
-                // Sizes come from the form: at the 528x140 minimum, num = round(16.8) = 17, num2 =
-                // 264 and num3 = round(112.2) = 112.
-                int num = (int)Math.Round((double)this.Height * 0.12);
-                int num2 = (int)Math.Round((double)this.Width / 2.0);
-                int num3 = (int)Math.Round((double)num2 * 0.85 / 2.0);
+                // Sizes come from the form: at the 528x140 minimum, stokBilgiYukseklik =
+                // round(16.8) = 17, yariGenislik = 264 and kolonTaban = round(112.2) = 112.
+                int stokBilgiYukseklik = (int)Math.Round(this.Height * 0.12);
+                int yariGenislik = (int)Math.Round(this.Width / 2.0);
+                int kolonTaban = (int)Math.Round(yariGenislik * 0.85 / 2.0);
                 // The same column widths are set in Yerlestir, so a resize and a refresh leave the
                 // grid looking the same.
-                bool isGridColumn = this.gclID.IsGridColumn;
-                if (isGridColumn)
+                if (this.gclID.IsGridColumn)
                 {
                     // Integer division happens before Math.Round, so gclID1 is always exactly
                     // three times gclID: (112 + 34) / 3 = 48 gives 48 and 144.
-                    this.gclID.Width = (num3 + num * 2) / 3;
-                    this.gclID1.Width = (int)Math.Round((double)((num3 + num * 2) / 3) * 3.0);
+                    this.gclID.Width = (kolonTaban + stokBilgiYukseklik * 2) / 3;
+                    this.gclID1.Width = (int)Math.Round((kolonTaban + stokBilgiYukseklik * 2) / 3 * 3.0);
                     this.gclID2.Width = this.gclID1.Width;
                 }
             }
@@ -122,7 +120,7 @@ namespace calbeDor
             this.Resize += this.Yerlestir;
         }
 
-        private void frmTezgahSatisBilgi_Load(object o, EventArgs t)
+        private void frmTezgahSatisBilgi_Load(object sender, EventArgs e)
         {
             this.Yenile();
             this.tmrYenile.Enabled = true;
@@ -132,7 +130,7 @@ namespace calbeDor
         /// The timer fires every 5000 ms. It is switched back on after each refresh, so refreshes
         /// keep running.
         /// </summary>
-        private void tmrYenile_Tick(object o, EventArgs t)
+        private void tmrYenile_Tick(object sender, EventArgs e)
         {
             this.Yenile();
             this.tmrYenile.Enabled = true;
@@ -140,55 +138,48 @@ namespace calbeDor
 
         /// <summary>
         /// Lays out the panels from the window size and copies the current icerik values into the
-        /// labels. At 528x140: num = 17, num2 = 264, num3 = round(11.33) = 11, num4 = round(7.33) =
-        /// 7.
+        /// labels. At 528x140: stokBilgiYukseklik = 17, yariGenislik = 264, solUstGenislik =
+        /// round(11.33) = 11 and pnlSolUstKutu's height round(7.33) = 7.
         /// </summary>
-        private void Yerlestir(object o, EventArgs t)
+        private void Yerlestir(object sender, EventArgs e)
         {
-            int num = (int)Math.Round((double)this.Height * 0.12);
-            int num2 = (int)Math.Round((double)this.Width / 2.0);
-            int num3 = (int)Math.Round((double)(num * 2) / 3.0);
-            int num4 = (int)Math.Round((double)(num3 * 2) / 3.0);
-            this.pnlStokBilgi.Width = num2;
-            this.pnlStokBilgi.Height = num;
-            this.pnlSolUst.Width = num3;
-            this.pnlSolUstKutu.Height = num4;
+            int stokBilgiYukseklik = (int)Math.Round(this.Height * 0.12);
+            int yariGenislik = (int)Math.Round(this.Width / 2.0);
+            int solUstGenislik = (int)Math.Round(stokBilgiYukseklik * 2 / 3.0);
+            this.pnlStokBilgi.Width = yariGenislik;
+            this.pnlStokBilgi.Height = stokBilgiYukseklik;
+            this.pnlSolUst.Width = solUstGenislik;
+            this.pnlSolUstKutu.Height = (int)Math.Round(solUstGenislik * 2 / 3.0);
             this.lblTezgah.Text = this.icerik.TezgahKod;
             this.lblTezgahIsim.Text = this.icerik.TezgahIsim;
-            // num5 = round(17 * 1.17) = 20. num6 = round(264 * 0.95 / 5) = 50, which is the same
-            // value as num8 below.
-            int num5 = (int)Math.Round((double)this.pnlStokBilgi.Height * 1.17);
-            int num6 = (int)Math.Round((double)num2 * 0.95 / 5.0);
-            this.pnlGridKutu.Width = num6;
-            this.pnlStokResim.Height = (int)Math.Round((double)num5 / 8.0);
-            this.pnlGorselIsim.Height = (int)Math.Round((double)num5 / 3.0);
+            // gorselYukseklik = round(17 * 1.17) = 20. pnlGridKutu's width round(264 * 0.95 / 5) =
+            // 50 is the same value as pnlOrtadaki's below.
+            int gorselYukseklik = (int)Math.Round(this.pnlStokBilgi.Height * 1.17);
+            this.pnlGridKutu.Width = (int)Math.Round(yariGenislik * 0.95 / 5.0);
+            this.pnlStokResim.Height = (int)Math.Round(gorselYukseklik / 8.0);
+            this.pnlGorselIsim.Height = (int)Math.Round(gorselYukseklik / 3.0);
             this.lblStok.Text = "Stok";
             this.lblStokKod.Text = this.icerik.StokKod;
             this.pnlStokResim.BackgroundImage = this.icerik.StokResim();
             // The font size is the browser height divided by 5, rounded. The stock name goes into
             // the HTML as it is.
-            this.wbIsim.DocumentText = string.Concat(new string[]
+            this.wbIsim.DocumentText = "<b><p style =\"text-align:center;font-size:"
+                + ((int)Math.Round(this.wbIsim.Height / 5.0)).ToString()
+                + ";letter-spacing:0.2em;\">"
+                + this.icerik.StokIsim
+                + "</p></b>";
+            int kolonTaban = (int)Math.Round(yariGenislik * 0.85 / 2.0);
+            this.pnlOrtadaki.Width = (int)Math.Round(yariGenislik * 0.95 / 5.0);
+            if (this.gclID.IsGridColumn)
             {
-                "<b><p style =\"text-align:center;font-size:",
-                ((int)Math.Round((double)this.wbIsim.Height / 5.0)).ToString(),
-                ";letter-spacing:0.2em;\">",
-                this.icerik.StokIsim,
-                "</p></b>"
-            });
-            int num7 = (int)Math.Round((double)num2 * 0.85 / 2.0);
-            int num8 = (int)Math.Round((double)num2 * 0.95 / 5.0);
-            this.pnlOrtadaki.Width = num8;
-            bool isGridColumn = this.gclID.IsGridColumn;
-            if (isGridColumn)
-            {
-                this.gclID.Width = (num7 + num * 2) / 3;
-                this.gclID1.Width = (int)Math.Round((double)((num7 + num * 2) / 3) * 3.0);
+                this.gclID.Width = (kolonTaban + stokBilgiYukseklik * 2) / 3;
+                this.gclID1.Width = (int)Math.Round((kolonTaban + stokBilgiYukseklik * 2) / 3 * 3.0);
                 this.gclID2.Width = this.gclID1.Width;
             }
             // Math.Round rounds half to even, so 20 / 8 = 2.5 becomes 2. That gives 20 - (2 + 2 +
             // 7) = 9, and 9 * 0.9 truncates to 8, so the picture stays square.
-            this.pctStok.Height = (int)((num5 - (Math.Round((double)num5 / 8.0) + Math.Round((double)num5 / 8.0) + Math.Round((double)num5 / 3.0))) * 0.9);
-            this.pctStok.Width = (int)((num5 - (Math.Round((double)num5 / 8.0) + Math.Round((double)num5 / 8.0) + Math.Round((double)num5 / 3.0))) * 0.9);
+            this.pctStok.Height = (int)((gorselYukseklik - (Math.Round(gorselYukseklik / 8.0) + Math.Round(gorselYukseklik / 8.0) + Math.Round(gorselYukseklik / 3.0))) * 0.9);
+            this.pctStok.Width = (int)((gorselYukseklik - (Math.Round(gorselYukseklik / 8.0) + Math.Round(gorselYukseklik / 8.0) + Math.Round(gorselYukseklik / 3.0))) * 0.9);
             this.lblStokIsim.Text = this.icerik.StokIsim;
             this.lblCariTip.Text = this.icerik.CariTip;
             this.lblCariUnvan.Text = this.icerik.CariUnvan;
@@ -205,11 +196,11 @@ namespace calbeDor
             this.frmTezgahSatisBilgi_Load(this, EventArgs.Empty);
         }
 
-        private string Formatla(double o)
+        private string Formatla(double deger)
         {
             // Uses the current culture's group and decimal separators. The format always shows two
             // decimals.
-            return o.ToString("#,##0.00");
+            return deger.ToString("#,##0.00");
         }
 
         private void InitializeComponent()
