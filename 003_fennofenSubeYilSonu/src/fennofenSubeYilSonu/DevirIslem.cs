@@ -19,7 +19,7 @@ namespace fennofenSubeYilSonu
 		{
 			// Starts as a success with an empty message and no exception, so reading it before any
 			// transfer runs reports no error.
-			Sonuc = new ResultInfo(true, "", (Exception)null);
+			Sonuc = new ResultInfo(true, "", null);
 		}
 	}
 }

@@ -20,9 +20,9 @@ namespace fennofenSubeYilSonu
 
 		private IContainer components;
 
-		private System.Windows.Forms.Timer timer1;
+		private System.Windows.Forms.Timer tmrKontrol;
 
-		private System.Windows.Forms.Timer timer2;
+		private System.Windows.Forms.Timer tmrBekleme;
 
 		private Exception hata;
 
@@ -38,13 +38,13 @@ namespace fennofenSubeYilSonu
 		private void InitializeComponent()
 		{
 			components = new Container();
-			timer1 = new System.Windows.Forms.Timer(components);
-			timer2 = new System.Windows.Forms.Timer(components);
+			tmrKontrol = new System.Windows.Forms.Timer(components);
+			tmrBekleme = new System.Windows.Forms.Timer(components);
 			SuspendLayout();
-			timer1.Interval = 100;
-			timer1.Tick += new EventHandler(timer1_Tick);
-			timer2.Interval = 1500;
-			timer2.Tick += new EventHandler(timer2_Tick);
+			tmrKontrol.Interval = 100;
+			tmrKontrol.Tick += new EventHandler(tmrKontrol_Tick);
+			tmrBekleme.Interval = 1500;
+			tmrBekleme.Tick += new EventHandler(tmrBekleme_Tick);
 			AutoScaleDimensions = new SizeF(6f, 13f);
 			AutoScaleMode = AutoScaleMode.Font;
 			ClientSize = new Size(400, 200);
@@ -65,7 +65,7 @@ namespace fennofenSubeYilSonu
 			AppInfo.ConnectionString = "Data Source=" + AppInfo.ServerName + ";Initial Catalog=" + AppInfo.DatabaseName + ";User ID=" + AppInfo.UserName + ";Password=" + AppInfo.Password;
 			workerThread = new Thread(new ThreadStart(VeriYukle));
 			workerThread.Start();
-			timer2.Start();
+			tmrBekleme.Start();
 		}
 
 		private void VeriYukle()
@@ -84,27 +84,26 @@ namespace fennofenSubeYilSonu
 			}
 		}
 
-		// The splash stays up at least timer2's interval, then timer1 waits for the worker.
-		private void timer2_Tick(object sender, EventArgs e)
+		// The splash stays up at least tmrBekleme's interval, then tmrKontrol waits for the worker.
+		private void tmrBekleme_Tick(object sender, EventArgs e)
 		{
-			timer2.Stop();
-			timer1.Start();
+			tmrBekleme.Stop();
+			tmrKontrol.Start();
 		}
 
-		private void timer1_Tick(object sender, EventArgs e)
+		private void tmrKontrol_Tick(object sender, EventArgs e)
 		{
 			if (workerThread.IsAlive)
 			{
 				return;
 			}
-			timer1.Stop();
+			tmrKontrol.Stop();
 			if (hata != null)
 			{
 				MessageBox.Show(hata.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
 				Close();
 				return;
 			}
-			// Shown modeless: Başla is the form's CancelButton, which would end a dialog.
 			Hide();
 			frmSubeYilSonu frm = new frmSubeYilSonu();
 			frm.FormClosed += new FormClosedEventHandler(frm_FormClosed);
@@ -123,8 +122,7 @@ namespace fennofenSubeYilSonu
 			// component container throws.
 			try
 			{
-				bool flag = disposing && components != null;
-				if (flag)
+				if (disposing && components != null)
 				{
 					components.Dispose();
 				}

@@ -1,5 +1,4 @@
 using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
@@ -176,13 +175,11 @@ namespace fennofenSubeYilSonu
 			cbYil.Location = new Point(283, 278);
 			cbYil.Name = "cbMAstab";
 			cbYil.Properties.BeginUpdate();
-			ComboBoxItemCollection items = cbYil.Properties.Items;
-			object[] items2 = new object[]
+			cbYil.Properties.Items.AddRange(new object[]
 			{
 				RuntimeHelper.GetString(2060) + DateTime.Now.Year,
 				RuntimeHelper.GetString(1912) + (DateTime.Now.Year + 1)
-			};
-			items.AddRange(items2);
+			});
 			cbYil.Properties.EndUpdate();
 			cbYil.Size = new Size(84, 20);
 			cbYil.TabIndex = 10;
@@ -223,8 +220,7 @@ namespace fennofenSubeYilSonu
 			grdHatalar.Name = "grdHatalar";
 			grdHatalar.Size = new Size(517, 246);
 			grdHatalar.TabIndex = 16;
-			GridView[] views = new GridView[] { gvHatalar };
-			grdHatalar.ViewCollection.AddRange(views);
+			grdHatalar.ViewCollection.AddRange(new GridView[] { gvHatalar });
 			gvHatalar.Columns.AddRange(new GridColumn[] { colSira, colTablo, colHata });
 			gvHatalar.DetailHeight = 318;
 			gvHatalar.GridControl = grdHatalar;
@@ -301,8 +297,7 @@ namespace fennofenSubeYilSonu
 			// container fails to dispose.
 			try
 			{
-				bool flag = disposing && components != null;
-				if (flag)
+				if (disposing && components != null)
 				{
 					components.Dispose();
 				}
