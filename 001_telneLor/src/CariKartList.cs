@@ -84,10 +84,10 @@ namespace telneLor
         {
             foreach (CariKart _rec in this)
             {
-                bool _e = true;
-                if (_rec.Firma != Firma) _e = false;
-                if (_rec.Kod != Kod) _e = false;
-                if (_e) return base.IndexOf(_rec);
+                bool _found = true;
+                if (_rec.Firma != Firma) _found = false;
+                if (_rec.Kod != Kod) _found = false;
+                if (_found) return base.IndexOf(_rec);
             }
             return -1;
         }

@@ -326,13 +326,13 @@ namespace telneLor
         public int IndexOf(string Barkod)
         {
             bool blnFind;
-            foreach (IskontoBarkod Doviz in this)
+            foreach (IskontoBarkod iskontobarkod in this)
             {
                 blnFind = true;
                 // The barcode match is ordinal and case-sensitive.
-                if (Doviz.Barkod != Barkod) blnFind = false;
+                if (iskontobarkod.Barkod != Barkod) blnFind = false;
                 // Returns the position of this same instance, which is the first match.
-                if (blnFind) return this.IndexOf(Doviz);
+                if (blnFind) return this.IndexOf(iskontobarkod);
             }
             return -1;
         }

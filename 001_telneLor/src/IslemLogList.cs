@@ -14,7 +14,6 @@ namespace telneLor
 			Init();
 			string strQS;
 			string strR;
-			ResultInfo ri;
 			IslemLog tmpIslemLog;
 
 			strQS = "select * from IslemLog";
@@ -64,9 +63,7 @@ namespace telneLor
 			}
 			dataTable.Dispose();
 
-			ri = new ResultInfo(true, strR, null);
-
-			return ri;
+			return new ResultInfo(true, strR, null);
 		}
 
 		public int IndexOf(System.Int64 ID)

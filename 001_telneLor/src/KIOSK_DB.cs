@@ -219,7 +219,7 @@ namespace telneLor
 		/// <param name="SqlWhere">Veritabanından okuma ifadesine eklenecek WHERE bölümü</param>
 		public ResultInfo Load(SqlConnection scn, SqlTransaction trn, string SqlWhere)
 		{
-			string intResult = "";
+			string strResult = "";
 			string cmdSelect = "select * from NesneBaglanti";
 			if(SqlWhere != "")
 			{
@@ -239,7 +239,7 @@ namespace telneLor
 			}
 			if(dr.Read())
 			{
-				intResult = "Data.Found";
+				strResult = "Data.Found";
 				if(dr["Firma"] != System.DBNull.Value)
 				{
 					m_strFirma = dr["Firma"].ToString();
@@ -283,12 +283,12 @@ namespace telneLor
 			}
 			else
 			{
-				intResult = "Data.NotFound";
+				strResult = "Data.NotFound";
 			}
 			dr.Close();
 			dr.Dispose();
 			cmd.Dispose();
-			return new ResultInfo(true, intResult, null);
+			return new ResultInfo(true, strResult, null);
 		}
 		/// <summary>
 		/// Nesneyi veritabanına kaydeder
@@ -297,7 +297,7 @@ namespace telneLor
 		/// <param name="trn">SQL transaction handle'ı</param>
 		public ResultInfo Save(SqlConnection scn, SqlTransaction trn)
 		{
-			string intResult = "";
+			string strResult = "";
 			bool boolUpdate = false;
 			SqlDataAdapter da = new SqlDataAdapter("select * from NesneBaglanti where Firma=@Firma and Modul=@Modul and KaynakTip=@KaynakTip and KaynakID=@KaynakID and HedefTip=@HedefTip and HedefID=@HedefID", scn);
 			da.SelectCommand.Parameters.AddWithValue("@Firma", m_strFirma);
@@ -306,7 +306,7 @@ namespace telneLor
 			da.SelectCommand.Parameters.AddWithValue("@KaynakID", m_lngKaynakID);
 			da.SelectCommand.Parameters.AddWithValue("@HedefTip", m_strHedefTip);
 			da.SelectCommand.Parameters.AddWithValue("@HedefID", m_lngHedefID);
-			SqlCommandBuilder cmd = new SqlCommandBuilder(da);
+			SqlCommandBuilder cb = new SqlCommandBuilder(da);
 			da.SelectCommand.Transaction = trn;
 			DataTable tbl = new DataTable();
 			DataRow row;
@@ -317,22 +317,22 @@ namespace telneLor
 			catch(SqlException ex)
 			{
 				tbl.Dispose();
-				cmd.Dispose();
+				cb.Dispose();
 				da.Dispose();
 				return new ResultInfo(false, "DB.SqlSelect", ex);
 			}
 			if(tbl.Rows.Count <= 0)
 			{
-				intResult = "DB.SqlInsert";
-				da.InsertCommand = cmd.GetInsertCommand();
+				strResult = "DB.SqlInsert";
+				da.InsertCommand = cb.GetInsertCommand();
 				da.InsertCommand.Transaction = trn;
 				row = tbl.NewRow();
 			}
 			else
 			{
-				intResult = "DB.SqlUpdate";
+				strResult = "DB.SqlUpdate";
 				boolUpdate = true;
-				da.UpdateCommand = cmd.GetUpdateCommand();
+				da.UpdateCommand = cb.GetUpdateCommand();
 				da.UpdateCommand.Transaction = trn;
 				row = tbl.Rows[0];
 			}
@@ -358,14 +358,14 @@ namespace telneLor
 			catch(SqlException ex)
 			{
 				tbl.Dispose();
-				cmd.Dispose();
+				cb.Dispose();
 				da.Dispose();
-				return new ResultInfo(false, intResult, ex);
+				return new ResultInfo(false, strResult, ex);
 			}
 			tbl.Dispose();
-			cmd.Dispose();
+			cb.Dispose();
 			da.Dispose();
-			return new ResultInfo(true, intResult, null);
+			return new ResultInfo(true, strResult, null);
 		}
 
 		/// <summary>
@@ -375,9 +375,9 @@ namespace telneLor
 		/// <param name="trn">SQL transaction handle'ı</param>
 		public long InUse(SqlConnection scn, SqlTransaction trn)
 		{
-			long intInUse = 0;
+			long lngInUse = 0;
 
-			return intInUse;
+			return lngInUse;
 		}
 
 		/// <summary>
@@ -733,7 +733,7 @@ namespace telneLor
 		/// <param name="SqlWhere">Veritabanından okuma ifadesine eklenecek WHERE bölümü</param>
 		public ResultInfo Load(SqlConnection scn, SqlTransaction trn, string SqlWhere)
 		{
-			string intResult = "";
+			string strResult = "";
 			string cmdSelect = "select * from Parametre";
 			if(SqlWhere != "")
 			{
@@ -753,7 +753,7 @@ namespace telneLor
 			}
 			if(dr.Read())
 			{
-				intResult = "Data.Found";
+				strResult = "Data.Found";
 				if(dr["Firma"] != System.DBNull.Value)
 				{
 					m_strFirma = dr["Firma"].ToString();
@@ -789,11 +789,11 @@ namespace telneLor
 			}
 			else
 			{
-				intResult = "Data.NotFound";
+				strResult = "Data.NotFound";
 			}
 			dr.Close();
 			dr.Dispose();
-			return new ResultInfo(true, intResult, null);
+			return new ResultInfo(true, strResult, null);
 		}
 		/// <summary>
 		/// Nesneyi veritabanına kaydeder
@@ -802,13 +802,13 @@ namespace telneLor
 		/// <param name="trn">SQL transaction handle'ı</param>
 		public ResultInfo Save(SqlConnection scn, SqlTransaction trn)
 		{
-			string intResult = "";
+			string strResult = "";
 			bool boolUpdate = false;
 			SqlDataAdapter da = new SqlDataAdapter("select * from Parametre where Firma=@Firma and Modul=@Modul and Kod=@Kod", scn);
 			da.SelectCommand.Parameters.AddWithValue("@Firma", m_strFirma);
 			da.SelectCommand.Parameters.AddWithValue("@Modul", m_strModul);
 			da.SelectCommand.Parameters.AddWithValue("@Kod", m_strKod);
-			SqlCommandBuilder cmd = new SqlCommandBuilder(da);
+			SqlCommandBuilder cb = new SqlCommandBuilder(da);
 			da.SelectCommand.Transaction = trn;
 			DataTable tbl = new DataTable();
 			DataRow row;
@@ -819,22 +819,22 @@ namespace telneLor
 			catch(SqlException ex)
 			{
 				tbl.Dispose();
-				cmd.Dispose();
+				cb.Dispose();
 				da.Dispose();
 				return new ResultInfo(false, "DB.SqlSelect", ex);
 			}
 			if(tbl.Rows.Count <= 0)
 			{
-				intResult = "DB.SqlInsert";
-				da.InsertCommand = cmd.GetInsertCommand();
+				strResult = "DB.SqlInsert";
+				da.InsertCommand = cb.GetInsertCommand();
 				da.InsertCommand.Transaction = trn;
 				row = tbl.NewRow();
 			}
 			else
 			{
-				intResult = "DB.SqlUpdate";
+				strResult = "DB.SqlUpdate";
 				boolUpdate = true;
-				da.UpdateCommand = cmd.GetUpdateCommand();
+				da.UpdateCommand = cb.GetUpdateCommand();
 				da.UpdateCommand.Transaction = trn;
 				row = tbl.Rows[0];
 			}
@@ -858,14 +858,14 @@ namespace telneLor
 			catch(SqlException ex)
 			{
 				tbl.Dispose();
-				cmd.Dispose();
+				cb.Dispose();
 				da.Dispose();
-				return new ResultInfo(false, intResult, ex);
+				return new ResultInfo(false, strResult, ex);
 			}
 			tbl.Dispose();
-			cmd.Dispose();
+			cb.Dispose();
 			da.Dispose();
-			return new ResultInfo(true, intResult, null);
+			return new ResultInfo(true, strResult, null);
 		}
 
 		/// <summary>
@@ -875,9 +875,9 @@ namespace telneLor
 		/// <param name="trn">SQL transaction handle'ı</param>
 		public long InUse(SqlConnection scn, SqlTransaction trn)
 		{
-			long intInUse = 0;
+			long lngInUse = 0;
 
-			return intInUse;
+			return lngInUse;
 		}
 
 		/// <summary>
@@ -1165,7 +1165,7 @@ namespace telneLor
 		/// <param name="SqlWhere">Veritabanından okuma ifadesine eklenecek WHERE bölümü</param>
 		public ResultInfo Load(SqlConnection scn, SqlTransaction trn, string SqlWhere)
 		{
-			string intResult = "";
+			string strResult = "";
 			string cmdSelect = "select * from POSBanka";
 			if(SqlWhere != "")
 			{
@@ -1185,7 +1185,7 @@ namespace telneLor
 			}
 			if(dr.Read())
 			{
-				intResult = "Data.Found";
+				strResult = "Data.Found";
 				if(dr["Firma"] != System.DBNull.Value)
 				{
 					m_strFirma = dr["Firma"].ToString();
@@ -1209,11 +1209,11 @@ namespace telneLor
 			}
 			else
 			{
-				intResult = "Data.NotFound";
+				strResult = "Data.NotFound";
 			}
 			dr.Close();
 			dr.Dispose();
-			return new ResultInfo(true, intResult, null);
+			return new ResultInfo(true, strResult, null);
 		}
 		/// <summary>
 		/// Nesneyi veritabanına kaydeder
@@ -1222,13 +1222,13 @@ namespace telneLor
 		/// <param name="trn">SQL transaction handle'ı</param>
 		public ResultInfo Save(SqlConnection scn, SqlTransaction trn)
 		{
-			string intResult = "";
+			string strResult = "";
 			bool boolUpdate = false;
 			SqlDataAdapter da = new SqlDataAdapter("select * from POSBanka where Firma=@Firma and POSID=@POSID and BankaID=@BankaID", scn);
 			da.SelectCommand.Parameters.AddWithValue("@Firma", m_strFirma);
 			da.SelectCommand.Parameters.AddWithValue("@POSID", m_lngPOSID);
 			da.SelectCommand.Parameters.AddWithValue("@BankaID", m_lngBankaID);
-			SqlCommandBuilder cmd = new SqlCommandBuilder(da);
+			SqlCommandBuilder cb = new SqlCommandBuilder(da);
 			da.SelectCommand.Transaction = trn;
 			DataTable tbl = new DataTable();
 			DataRow row;
@@ -1239,22 +1239,22 @@ namespace telneLor
 			catch(SqlException ex)
 			{
 				tbl.Dispose();
-				cmd.Dispose();
+				cb.Dispose();
 				da.Dispose();
 				return new ResultInfo(false, "DB.SqlSelect", ex);
 			}
 			if(tbl.Rows.Count <= 0)
 			{
-				intResult = "DB.SqlInsert";
-				da.InsertCommand = cmd.GetInsertCommand();
+				strResult = "DB.SqlInsert";
+				da.InsertCommand = cb.GetInsertCommand();
 				da.InsertCommand.Transaction = trn;
 				row = tbl.NewRow();
 			}
 			else
 			{
-				intResult = "DB.SqlUpdate";
+				strResult = "DB.SqlUpdate";
 				boolUpdate = true;
-				da.UpdateCommand = cmd.GetUpdateCommand();
+				da.UpdateCommand = cb.GetUpdateCommand();
 				da.UpdateCommand.Transaction = trn;
 				row = tbl.Rows[0];
 			}
@@ -1275,14 +1275,14 @@ namespace telneLor
 			catch(SqlException ex)
 			{
 				tbl.Dispose();
-				cmd.Dispose();
+				cb.Dispose();
 				da.Dispose();
-				return new ResultInfo(false, intResult, ex);
+				return new ResultInfo(false, strResult, ex);
 			}
 			tbl.Dispose();
-			cmd.Dispose();
+			cb.Dispose();
 			da.Dispose();
-			return new ResultInfo(true, intResult, null);
+			return new ResultInfo(true, strResult, null);
 		}
 
 		/// <summary>
@@ -1292,9 +1292,9 @@ namespace telneLor
 		/// <param name="trn">SQL transaction handle'ı</param>
 		public long InUse(SqlConnection scn, SqlTransaction trn)
 		{
-			long intInUse = 0;
+			long lngInUse = 0;
 
-			return intInUse;
+			return lngInUse;
 		}
 
 		/// <summary>

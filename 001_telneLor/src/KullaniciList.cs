@@ -14,7 +14,6 @@ namespace telneLor
 			Init();
 			string strQS;
 			string strR;
-			ResultInfo ri;
 			Kullanici tmpKullanici;
 
 			strQS = "select * from Kullanici";
@@ -49,9 +48,7 @@ namespace telneLor
 			}
 			dataTable.Dispose();
 
-			ri = new ResultInfo(true, strR, null);
-
-			return ri;
+			return new ResultInfo(true, strR, null);
 		}
 
 		public int IndexOf(System.String KullaniciAdi)

@@ -14,7 +14,6 @@ namespace telneLor
 			Init();
 			string strQS;
 			string strR;
-			ResultInfo ri;
 			Masraf tmpMasraf;
 
 			strQS = "select * from Masraf";
@@ -48,9 +47,7 @@ namespace telneLor
 			}
 			dataTable.Dispose();
 
-			ri = new ResultInfo(true, strR, null);
-
-			return ri;
+			return new ResultInfo(true, strR, null);
 		}
 
 		public int IndexOf(System.String Firma, System.String Kod)

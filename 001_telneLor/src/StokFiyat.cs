@@ -367,10 +367,10 @@ namespace telneLor
 		{
 			int intCount = 0;
 
-			string strWhere = "delete from StokFiyat where Firma='"+m_strFirma.Replace("'", "''")+"' and IslemTipi="+m_intIslemTipi.ToString()+" and ListeNo="+m_intListeNo.ToString()+" and VadeGun="+m_intVadeGun.ToString()+" and CariID="+m_lngCariID.ToString()+" and StokID="+m_lngStokID.ToString()+" and StokBirim='"+m_strStokBirim.Replace("'", "''")+"' and Baslangic='"+m_dtmBaslangic.ToString("yyyy-MM-ddTHH:mm:ss")+"' and Bitis='"+m_dtmBitis.ToString("yyyy-MM-ddTHH:mm:ss")+"' and ParaBirimi='"+m_strParaBirimi.Replace("'", "''")+"'";
-			if ( m_blnBayatStok ) { strWhere+=" and BayatStok=1"; } else { strWhere+=" and BayatStok=0"; }
+			string strSql = "delete from StokFiyat where Firma='"+m_strFirma.Replace("'", "''")+"' and IslemTipi="+m_intIslemTipi.ToString()+" and ListeNo="+m_intListeNo.ToString()+" and VadeGun="+m_intVadeGun.ToString()+" and CariID="+m_lngCariID.ToString()+" and StokID="+m_lngStokID.ToString()+" and StokBirim='"+m_strStokBirim.Replace("'", "''")+"' and Baslangic='"+m_dtmBaslangic.ToString("yyyy-MM-ddTHH:mm:ss")+"' and Bitis='"+m_dtmBitis.ToString("yyyy-MM-ddTHH:mm:ss")+"' and ParaBirimi='"+m_strParaBirimi.Replace("'", "''")+"'";
+			if ( m_blnBayatStok ) { strSql+=" and BayatStok=1"; } else { strSql+=" and BayatStok=0"; }
 
-			SqlCommand cmd = new SqlCommand(strWhere, scn, trn);
+			SqlCommand cmd = new SqlCommand(strSql, scn, trn);
 
 			try { intCount = cmd.ExecuteNonQuery(); }
 			catch (System.Data.SqlClient.SqlException ex) { cmd.Dispose(); return new ResultInfo(false, "DB.SqlDelete", ex); }

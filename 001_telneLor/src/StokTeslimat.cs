@@ -345,7 +345,7 @@ namespace telneLor {
         cmdID.Dispose();
          return new ResultInfo(false, "0 ID", ex);
       } //= try =
-    } //= if m_lngID =
+    } //= if !blnUpdate =
     // ExecuteScalar can return null or DBNull when no identity value is available. In that case ID
     // stays 0, and the check below fails the save.
     if ((objID != null) && (objID != DBNull.Value)) {
