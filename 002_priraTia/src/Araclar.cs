@@ -219,7 +219,7 @@ namespace priraTia
             if (OndalikBasamak < 0 || Sayi == 0)
                 return 0;
 
-            double Carpan = Convert.ToDouble(Math.Pow(10.0, OndalikBasamak));
+            double Carpan = Math.Pow(10.0, OndalikBasamak);
             double c = Sayi * Carpan;
             c = Convert.ToDouble(c.ToString("0"));
             c = c / Carpan;
@@ -738,41 +738,41 @@ namespace priraTia
 
         public static string[] CSVSahaGetir(string Satir, string SahaAyrac, string MetinBelirtec)
         {
-            List<string> tmpDizi = new List<string>();
+            List<string> sahalar = new List<string>();
 
-            string tmp = "";
+            string saha = "";
 
             bool metin = false;
 
             for (int i = 0; i < Satir.Length; i++)
             {
-                string set2 = Satir.Substring(i, 1);
-                if (set2 == SahaAyrac && metin == false)
+                string karakter = Satir.Substring(i, 1);
+                if (karakter == SahaAyrac && metin == false)
                 {
-                    tmpDizi.Add(tmp);
-                    tmp = "";
+                    sahalar.Add(saha);
+                    saha = "";
                 }
                 else
                 {
-                    if (metin == false && set2 == MetinBelirtec && tmp == "")
+                    if (metin == false && karakter == MetinBelirtec && saha == "")
                     {
                         metin = true;
                     }
-                    else if (metin == true && set2 == MetinBelirtec)
+                    else if (metin == true && karakter == MetinBelirtec)
                     {
                         metin = false;
-                        set2 = "";
+                        karakter = "";
                     }
 
-                    if (metin == false || (metin == true && set2 != MetinBelirtec))
-                        tmp += set2;
+                    if (metin == false || (metin == true && karakter != MetinBelirtec))
+                        saha += karakter;
                 }
             }
 
-            if (tmp != "" || tmpDizi.Count > 0)
-                tmpDizi.Add(tmp);
+            if (saha != "" || sahalar.Count > 0)
+                sahalar.Add(saha);
 
-            return tmpDizi.ToArray();
+            return sahalar.ToArray();
         }
 
         #region SerializeDateTable / DeserializeDateTable

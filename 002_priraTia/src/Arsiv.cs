@@ -221,11 +221,11 @@ namespace priraTia
                 }
                 if (rdrTable["Modul"] != System.DBNull.Value)
                 {
-                    m_strModul = (string)rdrTable["Modul"].ToString();
+                    m_strModul = rdrTable["Modul"].ToString();
                 }
                 if (rdrTable["NesneTipi"] != System.DBNull.Value)
                 {
-                    m_strNesneTipi = (string)rdrTable["NesneTipi"].ToString();
+                    m_strNesneTipi = rdrTable["NesneTipi"].ToString();
                 }
                 if (rdrTable["NesneID"] != System.DBNull.Value)
                 {
@@ -233,7 +233,7 @@ namespace priraTia
                 }
                 if (rdrTable["VeriTipi"] != System.DBNull.Value)
                 {
-                    m_strVeriTipi = (string)rdrTable["VeriTipi"].ToString();
+                    m_strVeriTipi = rdrTable["VeriTipi"].ToString();
                 }
                 if (rdrTable["SiraNo"] != System.DBNull.Value)
                 {

@@ -197,7 +197,7 @@ namespace priraTia
                 }
                 else
                 {
-                    return (EvrakKalemDetay)this[i];
+                    return this[i];
                 }
             }
         }

@@ -127,7 +127,7 @@ namespace priraTia {
 			SqlDataAdapter       sda;
 			DataTable            dtb;
 			DataRow              drw;
-			SqlCommandBuilder    cmd;
+			SqlCommandBuilder    scb;
 			cmdText = "select * from NesneBaglanti where Modul=@Modul and KaynakTip=@KaynakTip and KaynakID=@KaynakID and HedefTip=@HedefTip and HedefID=@HedefID";
 			sda = new SqlDataAdapter(cmdText, scn);
 			sda.SelectCommand.Parameters.AddWithValue("@Modul", m_strModul);
@@ -135,26 +135,26 @@ namespace priraTia {
 			sda.SelectCommand.Parameters.AddWithValue("@KaynakID", m_lngKaynakID);
 			sda.SelectCommand.Parameters.AddWithValue("@HedefTip", m_strHedefTip);
 			sda.SelectCommand.Parameters.AddWithValue("@HedefID", m_lngHedefID);
-			cmd = new SqlCommandBuilder(sda);
+			scb = new SqlCommandBuilder(sda);
 			if(trn != null) { sda.SelectCommand.Transaction = trn; }
 			dtb = new DataTable();
 			try {
 				sda.Fill(dtb);
 			} catch(SqlException e) {
 				dtb.Dispose();
-				cmd.Dispose();
+				scb.Dispose();
 				sda.Dispose();
 				return new ResultInfo(false, "DB.SqlSelect", e);
 			}
 			if(dtb.Rows.Count > 0) {
 				cmdText = "DB.SqlUpdate";
 				boolUpdate = true;
-				sda.UpdateCommand = cmd.GetUpdateCommand();
+				sda.UpdateCommand = scb.GetUpdateCommand();
 				if(trn != null) { sda.UpdateCommand.Transaction = trn; }
 				drw = dtb.Rows[0];
 			} else {
 				cmdText = "DB.SqlInsert";
-				sda.InsertCommand = cmd.GetInsertCommand();
+				sda.InsertCommand = scb.GetInsertCommand();
 				if(trn != null) { sda.InsertCommand.Transaction = trn; }
 				drw = dtb.NewRow();
 			}
@@ -173,12 +173,12 @@ namespace priraTia {
 				dtb.AcceptChanges();
 			} catch(SqlException e) {
 				dtb.Dispose();
-				cmd.Dispose();
+				scb.Dispose();
 				sda.Dispose();
 				return new ResultInfo(false, cmdText, e);
 			}
 			dtb.Dispose();
-			cmd.Dispose();
+			scb.Dispose();
 			sda.Dispose();
 			return new ResultInfo(true, cmdText, null);
 		}

@@ -184,33 +184,33 @@ namespace priraTia {
 			SqlDataAdapter       sda;
 			DataTable            dtb;
 			DataRow              drw;
-			SqlCommandBuilder    cmd;
+			SqlCommandBuilder    scb;
 			cmdText = "select * from NesneBilgi where Modul=@Modul and NesneTip=@NesneTip and NesneID=@NesneID and BilgiNo=@BilgiNo";
 			sda = new SqlDataAdapter(cmdText, scn);
 			sda.SelectCommand.Parameters.AddWithValue("@Modul", m_strModul);
 			sda.SelectCommand.Parameters.AddWithValue("@NesneTip", m_strNesneTip);
 			sda.SelectCommand.Parameters.AddWithValue("@NesneID", m_lngNesneID);
 			sda.SelectCommand.Parameters.AddWithValue("@BilgiNo", m_intBilgiNo);
-			cmd = new SqlCommandBuilder(sda);
+			scb = new SqlCommandBuilder(sda);
 			if(trn != null) { sda.SelectCommand.Transaction = trn; }
 			dtb = new DataTable();
 			try {
 				sda.Fill(dtb);
 			} catch(SqlException e) {
 				dtb.Dispose();
-				cmd.Dispose();
+				scb.Dispose();
 				sda.Dispose();
 				return new ResultInfo(false, "DB.SqlSelect", e);
 			}
 			if(dtb.Rows.Count > 0) {
 				cmdText = "DB.SqlUpdate";
 				boolUpdate = true;
-				sda.UpdateCommand = cmd.GetUpdateCommand();
+				sda.UpdateCommand = scb.GetUpdateCommand();
 				if(trn != null) { sda.UpdateCommand.Transaction = trn; }
 				drw = dtb.Rows[0];
 			} else {
 				cmdText = "DB.SqlInsert";
-				sda.InsertCommand = cmd.GetInsertCommand();
+				sda.InsertCommand = scb.GetInsertCommand();
 				if(trn != null) { sda.InsertCommand.Transaction = trn; }
 				drw = dtb.NewRow();
 			}
@@ -230,12 +230,12 @@ namespace priraTia {
 				dtb.AcceptChanges();
 			} catch(SqlException e) {
 				dtb.Dispose();
-				cmd.Dispose();
+				scb.Dispose();
 				sda.Dispose();
 				return new ResultInfo(false, cmdText, e);
 			}
 			dtb.Dispose();
-			cmd.Dispose();
+			scb.Dispose();
 			sda.Dispose();
 			return new ResultInfo(true, cmdText, null);
 		}

@@ -82,15 +82,15 @@ namespace priraTia
 		/// </summary>
 		public int IndexOf(string Modul, string Kod)
 		{
-			bool o;
+			bool blnFound;
 
 			foreach (Parametre obj in this)
 			{
-				o					= true;
-				if (obj.Modul != Modul)		o	= false;
-				if (obj.Kod != Kod)		o	= false;
+				blnFound					= true;
+				if (obj.Modul != Modul)		blnFound	= false;
+				if (obj.Kod != Kod)		blnFound	= false;
 
-				if (o)
+				if (blnFound)
 				{
 					return this.IndexOf(obj);
 				}

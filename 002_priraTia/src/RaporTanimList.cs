@@ -98,14 +98,14 @@ namespace priraTia
 		/// </summary>
 		public int IndexOf(string Kod)
 		{
-			bool o;
+			bool blnFound;
 
 			foreach (RaporTanim obj in this)
 			{
-				o					= true;
-				if (obj.Kod != Kod)		o	= false;
+				blnFound					= true;
+				if (obj.Kod != Kod)		blnFound	= false;
 
-				if (o)
+				if (blnFound)
 				{
 					// This resolves to List<RaporTanim>.IndexOf(RaporTanim), which scans again
 					// from the start to get the position.
