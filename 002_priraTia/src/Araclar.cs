@@ -52,9 +52,9 @@ namespace priraTia
         {
             Parametre prmKilit = new Parametre(scn, trn, "Sistem", "Kilit");
 
-            if ((double)prmKilit.SayisalDeger == 1)
+            if (prmKilit.SayisalDeger == 1)
             {
-                if (tarih.Date <= ((DateTime)prmKilit.TarihSaatDeger).Date)
+                if (tarih.Date <= prmKilit.TarihSaatDeger.Date)
                 {
                     return true;
                 }
